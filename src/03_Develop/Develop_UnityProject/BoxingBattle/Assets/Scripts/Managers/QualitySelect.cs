@@ -1,0 +1,157 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class QualitySelect:MonoBehaviour 
+{
+    public GameDataReader gamedatareader;
+    public System.Collections.Generic.List<Material> materials;
+    public System.Collections.Generic.List<Material> rolematerials;
+
+    public static System.Collections.Generic.List<Material> static_materials;
+    public static System.Collections.Generic.List<Material> static_rolematerials;
+
+    public Text text;
+    public static SelectQuality selectQuality;
+    void Awake()
+    {
+
+        static_materials = new System.Collections.Generic.List<Material>();
+
+        static_rolematerials = new System.Collections.Generic.List<Material>();
+
+        int num;
+        for (num = 0; num < this.materials.Count; num++)
+        {
+            static_materials.Add(this.materials[num]);
+        }
+        for (num = 0; num < this.rolematerials.Count; num++)
+        {
+            static_rolematerials.Add(this.rolematerials[num]);
+        }
+
+        switch (PlayerPrefs.GetInt("selectQuality"))
+        {
+            case 0:
+                selectQuality = SelectQuality.Middle;
+                break;
+            case 1:
+                selectQuality = SelectQuality.High;
+                break;
+            case 2:
+                selectQuality = SelectQuality.Low;
+                break;
+        }
+
+        switch (selectQuality)
+        {
+            case SelectQuality.High:
+                ChangeToHigh();
+                break;
+            case SelectQuality.Low:
+                ChangeToLow();
+                break;
+            case SelectQuality.Middle:
+                ChangeToMiddle();
+                break;
+        }
+
+        //修改画质后重新加载数据
+        gamedatareader.StartLoad();
+        
+       
+        
+    }
+    public static void ChangeToLow()
+    {
+        selectQuality = SelectQuality.Low;
+        QualitySettings.SetQualityLevel(0);
+        Shader shader = Shader.Find("Mobile/Diffuse");
+        Shader shader2 = Shader.Find("Mobile/Bumped Diffuse");
+
+        for (int i = 0; i < static_materials.Count; i++)
+        {
+            static_materials[i].shader = shader;
+        }
+        for (int i = 0; i < static_rolematerials.Count; i++)
+        {
+            static_rolematerials[i].shader = shader2;
+        }
+        PlayerPrefs.SetInt("selectQuality", 2);
+    }
+    public static void ChangeToMiddle()
+    {
+        selectQuality = SelectQuality.Middle;
+        QualitySettings.SetQualityLevel(2);
+        Shader shader = Shader.Find("Mobile/Diffuse");
+        Shader shader2 = Shader.Find("Standard");
+
+        for (int i = 0; i < static_materials.Count; i++)
+        {
+            static_materials[i].shader = shader;
+        }
+        for (int i = 0; i < static_rolematerials.Count; i++)
+        {
+            static_rolematerials[i].shader = shader2;
+        }
+        PlayerPrefs.SetInt("selectQuality", 0);
+    }
+
+    public static void ChangeToHigh()
+    {
+        selectQuality = SelectQuality.High;
+        QualitySettings.SetQualityLevel(2);
+        Shader shader = Shader.Find("Standard");
+
+        for (int i = 0; i < static_materials.Count; i++)
+        {
+            static_materials[i].shader = shader;
+        }
+        for (int i = 0; i < static_rolematerials.Count; i++)
+        {
+            static_rolematerials[i].shader = shader;
+        }
+        PlayerPrefs.SetInt("selectQuality", 1);
+    }
+    public void OnHighBtnClick()
+    {
+        selectQuality = SelectQuality.High;
+
+        Shader shader = Shader.Find("Standard");
+        this.text.text = Convert.ToString(shader.name);
+        this.ChangeShader(shader, shader);
+    }
+
+    public void OnLowBtnClick()
+    {
+        selectQuality = SelectQuality.Low;
+
+        this.text.text = "点击低画质";
+        Shader shader = Shader.Find("Mobile/Diffuse");
+        Shader shader2 = Shader.Find("Mobile/Bumped Diffuse");
+
+        this.text.text = Convert.ToString(shader.name) + " " + Convert.ToString(shader2.name);
+        this.ChangeShader(shader, shader2);
+    }
+
+    public void ChangeShader(Shader shader1,Shader shader2)
+    {
+
+
+        int num;
+
+        for (num = 0; num < this.materials.Count; num++)
+        {
+            this.materials[num].shader = shader1;
+        }
+        for (num = 0; num < this.rolematerials.Count; num++)
+        {
+            this.rolematerials[num].shader = shader2;
+        }
+
+        //修改画质后重新加载数据
+        gamedatareader.StartLoad();
+        gameObject.transform.localScale = Vector3.zero;
+
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ExitMenu : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.UI.Image Exit_EN;
+	public UnityEngine.UI.Image Exit_CN;
+	public UnityEngine.UI.Image Yes_EN;
+	public UnityEngine.UI.Image Yes_CN;
+	public UnityEngine.UI.Image No_EN;
+	public UnityEngine.UI.Image No_CN;
+	public bool showing;
+	private void Awake()
+	{
+		this.Exit_EN.gameObject.SetActive(SellerioKit.IFEnglish);
+		this.Exit_CN.gameObject.SetActive(!SellerioKit.IFEnglish);
+		this.Yes_EN.gameObject.SetActive(SellerioKit.IFEnglish);
+		this.Yes_CN.gameObject.SetActive(!SellerioKit.IFEnglish);
+		this.No_EN.gameObject.SetActive(SellerioKit.IFEnglish);
+		this.No_CN.gameObject.SetActive(!SellerioKit.IFEnglish);
+	}
+	public void OnYesBtnClick()
+	{
+		Application.Quit();
+	}
+	public void OnNoBtnClick()
+	{
+		this.Hide();
+	}
+	public void Show()
+	{
+		this.showing = true;
+		base.gameObject.SetActive(true);
+	}
+	public void Hide()
+	{
+		this.showing = false;
+		base.gameObject.SetActive(false);
+	}
+	private void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && this.showing)
+		{
+			this.Hide();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class QualityController : MonoBehaviour {
+
+    public GameObject OnHighActive;
+    public GameObject OnHighHide;
+
+    private void Awake()
+    {
+        if (QualitySelect.selectQuality == Quality.High)
+        {
+            OnHighActive.SetActive(true);
+            OnHighHide.SetActive(false);
+        }
+    }
+}

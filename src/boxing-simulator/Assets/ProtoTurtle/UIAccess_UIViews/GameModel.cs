@@ -1,0 +1,5 @@
+public class GameModel
+{
+	
+	public static GameModelEnum gamemodel;
+}
