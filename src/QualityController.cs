@@ -7,7 +7,7 @@ public class QualityController : MonoBehaviour {
 
     private void Awake()
     {
-        if (QualitySelect.selectQuality == Quality.High)
+        if (QualitySelect.selectQuality == SelectQuality.High)
         {
             OnHighActive.SetActive(true);
             OnHighHide.SetActive(false);

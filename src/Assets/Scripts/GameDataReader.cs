@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using SELLERIO;
 using System.Xml;
 using DG.Tweening;
 using System.Text.RegularExpressions;

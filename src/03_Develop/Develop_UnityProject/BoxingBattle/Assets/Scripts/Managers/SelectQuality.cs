@@ -1,0 +1,4 @@
+public enum SelectQuality
+{
+    Low, Middle, High
+}

@@ -1,0 +1,4 @@
+public enum VideoRewardType
+{
+    Gold, RePlay
+}

@@ -1,0 +1,4 @@
+public enum MainSceneMenu
+{
+    MainMenu, ChoseSceneMenu, GymMenu, CareerMenu, SettingMenu, ProfileMenu, DailyRewardMenu, ShopMenu, FightReadyMenu, AchievementMenu, TimeRewardMenu
+}

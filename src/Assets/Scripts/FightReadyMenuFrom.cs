@@ -1,0 +1,4 @@
+public enum FightReadyMenuFrom
+{
+    Gym, QuickPlay, Career
+}

@@ -1,0 +1,7 @@
+public class ItemClass
+{
+    public int id;
+    public string name;
+    public int price;
+    public ItemType type;
+}

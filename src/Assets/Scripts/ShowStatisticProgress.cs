@@ -1,0 +1,4 @@
+public enum ShowStatisticProgress
+{
+    ShowPlayer, ShowEnemy, ShowLast, ShowWin
+}

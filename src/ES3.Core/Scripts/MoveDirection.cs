@@ -1,0 +1,4 @@
+public enum MoveDirection
+{
+    Auto, Back, Forward
+}

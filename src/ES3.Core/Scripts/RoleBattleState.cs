@@ -1,0 +1,4 @@
+public enum RoleBattleState
+{
+    Idle, Attack, Defence, Sway
+}

@@ -1,0 +1,6 @@
+public class RoleItemClass
+{
+    public ItemClass item;
+    public bool buyed;
+    public bool equiped;
+}

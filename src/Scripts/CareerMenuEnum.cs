@@ -1,0 +1,9 @@
+public enum CareerMenuEnum
+{
+    NewsMenu, MatchMenu, DataStatsMenu, RankMenu
+}
+
+public enum ContinueModel
+{
+    Continue, Fight
+}

@@ -1,0 +1,7 @@
+public class MatchClass
+{
+    public string date;
+    public string enemyname;
+    public bool win;
+    public string level;
+}

@@ -1,0 +1,6 @@
+public class NewsClass
+{
+    public string date;
+    public string content;
+    public string econtent;
+}

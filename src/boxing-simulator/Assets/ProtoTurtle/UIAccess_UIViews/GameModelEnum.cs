@@ -1,0 +1,9 @@
+public enum GameModelEnum
+{
+    Normal = 0,
+    Quick,
+    Career,
+    Survival,
+    Training,
+    Tutorials
+}

@@ -1,0 +1,4 @@
+public enum SkillType
+{
+    Action, Buff, Other
+}
