@@ -1,11 +1,6 @@
 // Stand-in for the ads SDK wrapper: shows no ads; a rewarded video counts as watched to the end.
 using UnityEngine;
 
-namespace LorbebexWashAD.Core
-{
-    public enum AdType { Banner, Interstitial, RewardedVideo }
-}
-
 public class Advertisement : MonoBehaviour
 {
     public delegate void RewardedDelegate(string message);
