@@ -17,7 +17,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static List<Behaviour> pending;
-        static bool inframe;
         static string nextscene;
         static AsyncOperation nextop;
 
@@ -45,7 +44,6 @@ namespace UnityEngine
 
         public static void Step(float dt = 1f / 60)
         {
-            inframe = true;
             try
             {
                 Time.unscaledDeltaTime = dt;
@@ -68,7 +66,6 @@ namespace UnityEngine
             }
             finally
             {
-                inframe = false;
                 Input.EndFrame();
             }
             if (nextscene != null) Load(nextscene);
@@ -281,7 +278,7 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)) yield return f;
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !typeof(Delegate).IsAssignableFrom(f.FieldType)) yield return f;
             if (!gameonly && type.Assembly == typeof(Object).Assembly)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public)) yield return f;
         }
