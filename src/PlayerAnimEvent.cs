@@ -81,7 +81,6 @@ public class PlayerAnimEvent : MonoBehaviour
             probability = 50;
         }
         playerstate.baoji = Random.Range(1, 100) > probability ? true : false;
-        playerstate.baoji = true;
         if (playerstate.ragestate)
         {
             playerstate.baoji = true;

@@ -157,7 +157,7 @@ public class PlayerState : MonoBehaviour
     {
         if (playeranim.GetAnimPlayState(AnimParameter.Idle)||playeranim.GetAnimPlayState(AnimParameter.Defence))
         {
-            stamina += 0.1f;
+            stamina = Mathf.Clamp(stamina + 0.1f, 0, maxstamina);
             staminabar.fillAmount = (float)stamina / maxstamina;
         }
     }
@@ -275,7 +275,7 @@ public class PlayerState : MonoBehaviour
     public void IFStunning()
     {
         bool iftrue = false;
-        if ((FightSceneController._instance.enemyhitcount)>= 3&&!stuning&&dizzybehittimes>=0)
+        if ((FightSceneController._instance.enemy_hitcount)>= 3&&!stuning&&dizzybehittimes>=0)
         {
             int randomrate =  Random.Range(0, 10);
             if (randomrate < 3)

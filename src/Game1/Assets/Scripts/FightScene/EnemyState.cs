@@ -150,7 +150,7 @@ public class EnemyState : MonoBehaviour
     {
         if (enemyanim.GetAnimPlayState(AnimParameter.Idle) || enemyanim.GetAnimPlayState(AnimParameter.Defence))
         {
-            stamina += 0.1f;
+            stamina = Mathf.Clamp(stamina + 0.1f, 0, maxstamina);
             staminabar.fillAmount = stamina / maxstamina;
         }
     }

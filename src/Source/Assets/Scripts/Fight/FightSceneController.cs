@@ -160,7 +160,7 @@ public class FightSceneController : MonoBehaviour {
 			if(gamestop)
 				return;
 
-			rounds[round]._enemyhitcount = value;
+			rounds[round]._enemyhitcount ++;
 			_enemyhitcount = value;
 		}
 	}
@@ -172,7 +172,7 @@ public class FightSceneController : MonoBehaviour {
 			if(gamestop)
 				return;
 
-			rounds[round]._enemyhittargetcount = value;
+			rounds[round]._enemyhittargetcount ++;
 			_enemyhittargetcount = value;
 		}
 	}
@@ -193,7 +193,7 @@ public class FightSceneController : MonoBehaviour {
 			if(gamestop)
 				return;
 
-			rounds[round]._enemycounterattackcounts = value;
+			rounds[round]._enemycounterattackcounts ++;
 			_enemycounterattackcounts = value;
 		}
 	}
@@ -208,7 +208,7 @@ public class FightSceneController : MonoBehaviour {
 			if(gamestop)
 				return;
 
-			rounds[round]._enemyavoidcount = value;
+			rounds[round]._enemyavoidcount ++;
 			_enemyavoidcount = value;
 		}
 	}
