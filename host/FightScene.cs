@@ -12,8 +12,8 @@ public static partial class Scenes
     {
         var cam = Make<CameraController>("Main Camera");
         cam.gameObject.AddComponent<Camera>();
-        cam.transform.position = new Vector3(2, 3, -8);
         Make<Light>("Directional Light");
+        Make<QualityController>("QualityController").OnHighActive = Go("HighQualityDressing", null, false);
         var p = Fighter("Player", -2.25f, HitTrigger.TriggerType.Player);
         var e = Fighter("Enemy", 2.25f, HitTrigger.TriggerType.Enemy);
         (cam.leftHead, cam.rightHead) = (p.head, e.head);
@@ -100,7 +100,6 @@ public static partial class Scenes
         foreach (string skill in new[] { "Skill1", "Skill2", "Skill3", "Skill4" }) anim.clips[skill] = "L_Jab";
         anim.next["KnockedToDizzy"] = "Dizzy";
         var head = Go("Head", anim.transform).transform;
-        head.localPosition = new Vector3(0, 1.7f, 0);
         var fire = new[] { "LeftFist", "RightFist" }.Select(name =>
         {
             var fist = Make<FireController>(name, anim.transform);

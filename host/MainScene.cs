@@ -114,6 +114,8 @@ public static partial class Scenes
 
         hub.settingmenu = Menu<SettingMenu>(ui, "SettingMenu");
         Menu<ChangeQualityConfirm>(ui, "ChangeQualityConfirm");
+        scene.changequality = Menu<ChangeQuality>(ui, "ChangeQuality");
+        Make<ShowFps>(ui, "ShowFps");
 
         var career = hub.careermenu = Menu<CareerMenu>(ui, "CareerMenu");
         hub.CarrerMenuTrans = (RectTransform)career.transform;
@@ -145,8 +147,8 @@ public static partial class Scenes
 
         var chose = hub.chosescenemenu = Menu<ChoseSceneMenu>(ui, "ChoseSceneMenu");
         Make<Image>(chose, "Continue");
-        chose.toggles = Many<Toggle>(7, "Toggle", chose.transform);
-        Make<ChooseMenuContent>(chose, "ChooseMenuContent").togglelist = chose.toggles.Take(2).ToList();
+        chose.toggles = Many<Toggle>(2, "Toggle", chose.transform);
+        Make<ChooseMenuContent>(chose, "ChooseMenuContent").togglelist = chose.toggles.ToList();
 
         var profile = hub.profilemenu = Menu<ProfileMenu>(ui, "ProfileMenu");
         profile.datalist = Many<Text>(10, "Label", profile.transform).ToList();
@@ -175,6 +177,8 @@ public static partial class Scenes
         coins.GoldsRect = Enumerable.Range(0, 10).Select(i => (RectTransform)Go("Gold" + i, coins.transform).transform).ToList();
         foreach (RectTransform coin in coins.GoldsRect) coin.localScale = Vector3.zero;
         Parts(Make<CoinInadequate>(ui, "CoinInadequate"));
-        Parts(Make<AchievementDialog>(ui, "AchievementDialog")).thisrect.localScale = Vector3.zero;
+        var toast = Parts(Make<AchievementDialog>(ui, "AchievementDialog")).thisrect;
+        toast.localScale = Vector3.zero;
+        toast.anchoredPosition = new Vector2(200, -104);
     }
 }

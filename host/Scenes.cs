@@ -75,7 +75,9 @@ public static partial class Scenes
         var ads = Prefab<Advertisement>("Advertisement");
         reader.dontdestory_prefablist = new List<GameObject> { timer.gameObject, bgm.gameObject, sfx.gameObject, ads.gameObject };
 
-        Make<QualitySelect>("QualitySelect").gamedatareader = reader;
+        var quality = Make<QualitySelect>("QualitySelect");
+        quality.gamedatareader = reader;
+        (quality.materials, quality.rolematerials) = (Blanks<Material>(2), Blanks<Material>(2));
         Make<LoadSceneUIController>("LoadSceneUIController");
     }
 

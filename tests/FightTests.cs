@@ -72,9 +72,10 @@ public class FightTests : IDisposable
         else if (new[] { AnimParameter.Knocked_Left, AnimParameter.Knocked_Rgitht, AnimParameter.Knocked_Back }.Any(s => Is(foeanim, s))) foe.BeHitEvent();
     }
 
-    // Waits for the enemy AI to throw a punch and plays it.
+    // Waits for the enemy AI to throw its next punch and plays it.
     static HitType EnemyPunch()
     {
+        Game.Seconds(0.5f);
         Game.Until(() => Punching(M.enemyanim.anim) != null, 10);
         HitType t = Punching(M.enemyanim.anim).Value;
         Clip(false, t);
@@ -112,12 +113,13 @@ public class FightTests : IDisposable
         {
             Tap();
             M.enemyai.Defence();
+            int strength = Player.Strength;
             Clip(true, HitType.R_Jab);
             Assert.Equal(i < 3, Is(M.enemyanim.anim, AnimParameter.Knocked_Def_R));
+            Assert.Equal(i < 3 ? 0 : (strength / 5 - EnemyState.role.Strength / 20) * (Ps.baoji ? 2 : 1), Fc.playerdamage);
             Assert.Equal(i < 3 ? 0 : 1, Fc.hitcount);
             Game.Seconds(1);
         }
-        Assert.Equal((Player.Strength / 5 - EnemyState.role.Strength / 20) * (Ps.baoji ? 2 : 1), Fc.playerdamage);
 
         Tap();
         M.enemyai.SwayRight();
@@ -207,7 +209,6 @@ public class FightTests : IDisposable
         {
             Assert.False(Ps.ragestate);
             EnemyPunch();
-            Game.Seconds(0.5f);
         }
         Assert.True(Ps.ragestate);
         Assert.Equal(120, Player.Strength);

@@ -97,8 +97,8 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 		AddGoldTween.addgoldtween.StartTween(this.btnimages[this.todayindex].rectTransform, MainMenuUIController._instance.mainmenu.GoldTrans);
 		PlayerPrefs.SetInt("Day" + this.todayindex, 1);
 		PlayerPrefs.SetString("LastSignDay", DateTime.Now.ToString("yyyy-MM-dd"));
-		this.UpdateInfo();
 		PlayerInfo.playerinfo.GetGold(100 + this.todayindex * 50);
+		this.UpdateInfo();
 		GameDataReader.SaveRoleInfo();
 		MainMenuUIController._instance.mainmenu.Update2Second();
 	}

@@ -158,7 +158,7 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 		ChoseSceneMenu.selectindex--;
 		if (ChoseSceneMenu.selectindex == -1)
 		{
-			ChoseSceneMenu.selectindex = 6;
+			ChoseSceneMenu.selectindex = 1;
 		}
 		this.toggles[ChoseSceneMenu.selectindex].isOn = true;
 		this.OnToggleClick(ChoseSceneMenu.selectindex);
@@ -167,7 +167,7 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 	{
 		SoundEffectAudioController._instance.Play(8);
 		ChoseSceneMenu.selectindex++;
-		if (ChoseSceneMenu.selectindex == 7)
+		if (ChoseSceneMenu.selectindex == 2)
 		{
 			ChoseSceneMenu.selectindex = 0;
 		}

@@ -111,6 +111,7 @@ public class CareerClass
                 progress = 0;
             }
         }
+        PlayerInfo.playerinfo.level = level == CareerLevel.Star ? 3 : (int)level + 1;
         return level;
     }
 

@@ -271,6 +271,12 @@ public class CareerMenu: MonoBehaviour
 		}
 		
 		//所有生涯数据获得
+		if (PlayerPrefs.GetInt("begincarrer") != 1)
+		{
+			PlayerPrefs.SetInt("begincarrer", 1);
+			GameDataReader.LoadCarrerInfoXml();
+			GameDataReader.SaveCarrerInfo();
+		}
 		career = CareerClass.Instance;
 		//所有生涯菜单显示
 		UpdateInfo();

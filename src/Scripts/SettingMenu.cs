@@ -93,7 +93,7 @@ public class SettingMenu : MonoBehaviour
                 BgmAudioController._instance.bgmaudiosource.volume = this.musicslider.value;
                 break;
             case 4:
-                BgmAudioController._instance.UpdateVolume();
+                SoundEffectAudioController._instance.audiosource.volume = this.soundslider.value;
                 break;
             case 5:
                 if (qualityslider.value < 1.5f)

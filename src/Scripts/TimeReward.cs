@@ -113,6 +113,7 @@ public class TimeReward : MonoBehaviour
     public void OnStartScroll()
     {
         scrolling = true;
+        gold = 0;
         timerMask.SetActive(true);
     }
 

@@ -40,9 +40,9 @@ public class TrainMneu : MonoBehaviour
         {
             switch (GameTimer.type)
             {
-                case TrainingType.Strength:strengthFill.transform.localScale = Vector3.one;strengthFill.fillAmount = 1 - GameTimer.trainingtimer/1800; strengthText.text = string.Format("{0:N1}", strengthFill.fillAmount * 100) +"%";break;
-                case TrainingType.Stamina:staminaFill.transform.localScale = Vector3.one;staminaFill.fillAmount = 1 - GameTimer.trainingtimer / 1800;staminaText.text = string.Format("{0:N1}", staminaFill.fillAmount*100)+"%";break;
-                case TrainingType.Health:healthFill.transform.localScale = Vector3.one;  healthFill.fillAmount = 1 - GameTimer.trainingtimer / 1800;healthText.text = string.Format("{0:N1}", healthFill.fillAmount*100) + "%";break;
+                case TrainingType.Strength:strengthFill.transform.localScale = Vector3.one;strengthFill.fillAmount = 1 - GameTimer.trainingtimer/1800f; strengthText.text = string.Format("{0:N1}", strengthFill.fillAmount * 100) +"%";break;
+                case TrainingType.Stamina:staminaFill.transform.localScale = Vector3.one;staminaFill.fillAmount = 1 - GameTimer.trainingtimer / 1800f;staminaText.text = string.Format("{0:N1}", staminaFill.fillAmount*100)+"%";break;
+                case TrainingType.Health:healthFill.transform.localScale = Vector3.one;  healthFill.fillAmount = 1 - GameTimer.trainingtimer / 1800f;healthText.text = string.Format("{0:N1}", healthFill.fillAmount*100) + "%";break;
             }
         }
         else

@@ -161,6 +161,7 @@ public class FightReadyMenu : MonoBehaviour
         {
             CoinInadequate.ShowText(new Vector2(316, 3));
         }
+        GameDataReader.SaveRoleInfo();
         UpdateInfo();
     }
 

@@ -73,6 +73,7 @@ public class GymMenuChangeSkill : MonoBehaviour
     {
         SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         PlayerInfo.playerinfo.skill1id = skill.id;
+        GameDataReader.SaveRoleInfo();
         this.Hide();
     }
 
@@ -83,6 +84,7 @@ public class GymMenuChangeSkill : MonoBehaviour
     {
         SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         PlayerInfo.playerinfo.skill2id = skill.id;
+        GameDataReader.SaveRoleInfo();
         this.Hide();
     }
 

@@ -1,7 +1,7 @@
 public enum GameModelEnum
 {
     Normal = 0,
-    Quick,
+    Quick = Normal,
     Career,
     Survival,
     Training,
