@@ -127,6 +127,8 @@ public static partial class Scenes
         career.btn_select_cn = Blanks<Sprite>(4);
         career.btn_unselect_cn = Blanks<Sprite>(4);
         career.profiletext = Many<Text>(11, "Label", career.DataStatsMenu).ToList();
+        career.AskAdsGo.gameObject.SetActive(false);
+        career.AskAds.localScale = Vector3.zero;
         career.newsui_prefab = Parts(Prefab<NewsUI>("NewsUI")).gameObject;
         career.matchui_prefab = Parts(Prefab<MatchStatsUI>("MatchStatsUI")).gameObject;
         Menu<ShowCareerRewardMenu>(career, "ShowCareerRewardMenu");

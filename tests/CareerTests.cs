@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -107,7 +106,7 @@ public class CareerTests
         C.date = "2020-2-28";
         C.GetYMD();
         C.finishday = 4;
-        C.nextenemyid = 0;
+        Menu.GetContinueModel();
         ToFightDay();
         Assert.Equal("2020-3-1", C.date);
         Game.Frames(30);
@@ -140,9 +139,11 @@ public class CareerTests
         Game.Until(() => Menu.AskAdsGo.gameObject.activeSelf, 1);
         Menu.OnRefuseAdsBtnClick();
         Game.Until(() => Menu.continuemodel == ContinueModel.Fight, 2);
-        Assert.Equal((1000 + Menu.rewardgold, 30 - Menu.subprogress, 41, "2018-1-14", 1), (P.gold, C.progress, C.days, C.date, Achieved(1009)));
+        var state = (1000 + Menu.rewardgold, 30 - Menu.subprogress, 41, "2018-1-14");
+        Assert.Equal(state, (P.gold, C.progress, C.days, C.date));
+        Assert.Equal(1, Achieved(1009));
         Game.Boot(save);
-        Assert.Equal((1000 + Menu.rewardgold, 30 - Menu.subprogress, 41), (P.gold, C.progress, C.days));
+        Assert.Equal(state, (P.gold, C.progress, C.days, C.date));
         Game.NoErrors();
     }
 

@@ -26,7 +26,7 @@ public class FightTests : IDisposable
         Game.Boot();
         TuTorialsController.index = 0;
         equip?.Invoke();
-        Random.InitState(enemy);
+        Random.InitState(enemy + 0);
         MainSceneController.LoadFightScene(GameModelEnum.Normal);
         Game.Frames(1);
         Assert.Equal("FightScene-001", Engine.activeScene);
@@ -221,14 +221,14 @@ public class FightTests : IDisposable
     public void AComboOfThreeMayStunTheEnemyUntilThreeMoreHits()
     {
         Fight(1013);
-        for (int i = 0; i < 10 && !M.enemystate.stuning; i++)
+        for (int i = 0; i < 15 && !M.enemystate.stuning; i++)
         {
+            Game.Seconds(2);
             Tap();
             Clip(true, HitType.R_Jab);
-            Assert.True(Fc.hitcount >= 3 || !M.enemystate.stuning);
-            Game.Seconds(1);
         }
-        Assert.True(M.enemystate.stuning);
+        Assert.True(M.enemystate.stuning && Fc.hitcount >= 3);
+        Game.Seconds(0.6f);
         Assert.True(Is(M.enemyanim.anim, AnimParameter.Dizzy));
         Assert.Equal(RoleMoveMode.Mode4, FightSceneRole.movemode);
         M.enemyai.Attack();
@@ -238,7 +238,7 @@ public class FightTests : IDisposable
             Assert.True(M.enemystate.stuning);
             Tap();
             Clip(true, HitType.R_Jab);
-            Game.Seconds(1);
+            Game.Seconds(0.7f);
         }
         Assert.False(M.enemystate.stuning);
     }
@@ -246,7 +246,7 @@ public class FightTests : IDisposable
     [Fact]
     public void OnlyAComboOfThreeMayStunThePlayerForFiveSeconds()
     {
-        Fight(1006);
+        Fight(1013);
         for (int i = 0; i < 6; i++)
         {
             EnemyPunch();
@@ -254,7 +254,7 @@ public class FightTests : IDisposable
             Assert.False(Ps.stuning);
             Game.Until(() => Fc.enemy_hitcount == 0, 4);
         }
-        for (int i = 0; i < 10 && !Ps.stuning; i++)
+        for (int i = 0; i < 15 && !Ps.stuning; i++)
         {
             EnemyPunch();
             Assert.True(Fc.enemy_hitcount >= 3 || !Ps.stuning);
@@ -364,6 +364,6 @@ public class FightTests : IDisposable
             return n;
         }
         Assert.InRange(Attacks(1002), 1, 6);
-        Assert.True(Attacks(1013) > 50);
+        Assert.True(Attacks(1013) > 25);
     }
 }

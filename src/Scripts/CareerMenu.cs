@@ -460,6 +460,7 @@ public class CareerMenu: MonoBehaviour
 			{
 				career.month = 1;
 				month2.text = "1";
+				career.year++;
 				//年份进退
 				YearToNextTween();
 			}
@@ -616,7 +617,6 @@ public class CareerMenu: MonoBehaviour
 	{
 		year.DOAnchorPos(new Vector2(58.75f, 90.7f), 0.5f).OnComplete(() =>
 		{
-			career.year++;
 			year1.text = career.year.ToString();
 			year.anchoredPosition = new Vector2(58.75f, 0);
 			year2.text = (career.year + 1).ToString();
