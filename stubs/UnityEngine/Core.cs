@@ -158,6 +158,7 @@ namespace UnityEngine
             var co = new Coroutine { method = method, owner = this, startframe = Time.frameCount };
             co.stack.Push(routine);
             coroutines.Add(co);
+            Engine.timed.Add(this);
             Engine.Advance(co);
             return co;
         }
@@ -166,8 +167,12 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var co in coroutines.ToList()) Stop(co); }
         internal void Stop(Coroutine co) { co.done = true; coroutines.Remove(co); }
 
-        public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time, -1));
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            invokes.Add((methodName, Time.time + time, repeatRate));
+            Engine.timed.Add(this);
+        }
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
         public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);

@@ -13,6 +13,8 @@ namespace UnityEngine
     {
         internal const int DontDestroyScene = -1;
         internal static readonly List<GameObject> objects = new List<GameObject>();
+        // The scripts with Invokes or coroutines pending.
+        internal static readonly HashSet<MonoBehaviour> timed = new HashSet<MonoBehaviour>();
         internal static int sceneid;
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -51,18 +53,20 @@ namespace UnityEngine
                 Time.time += Time.deltaTime;
                 Time.unscaledTime += dt;
                 Time.frameCount++;
-                foreach (Behaviour b in Live()) if (!b.started && Alive(b)) { b.started = true; Send(b, "Start"); }
-                if (Time.deltaTime > 0) Each("FixedUpdate");
-                Each("Update");
-                foreach (MonoBehaviour mb in objects.ToArray().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+                List<Behaviour> live = Live();
+                foreach (Behaviour b in live) if (!b.started && Alive(b)) { b.started = true; Send(b, "Start"); }
+                if (Time.deltaTime > 0) Each(live, "FixedUpdate");
+                Each(live, "Update");
+                foreach (MonoBehaviour mb in timed.ToList())
                 {
                     RunInvokes(mb);
                     foreach (Coroutine co in mb.coroutines.ToList())
                         if (!co.done && co.startframe != Time.frameCount && co.resumeat <= Time.time && (co.waitfor == null || co.waitfor.done))
                             Advance(co);
+                    if (mb.destroyed || mb.invokes.Count + mb.coroutines.Count == 0) timed.Remove(mb);
                 }
                 Frame?.Invoke();
-                Each("LateUpdate");
+                Each(live, "LateUpdate");
             }
             finally
             {
@@ -74,9 +78,20 @@ namespace UnityEngine
         public static void Run(int frames, float dt = 1f / 60) { for (int i = 0; i < frames; i++) Step(dt); }
         public static void RunSeconds(float seconds, float dt = 1f / 60) => Run((int)Math.Ceiling(seconds / dt), dt);
 
-        static List<Behaviour> Live() => objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.awoken).ToList();
+        // The awoken behaviours of the active objects, walked from the scene roots down.
+        static List<Behaviour> Live()
+        {
+            var list = new List<Behaviour>();
+            foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) Walk(g, list);
+            return list;
+        }
+        static void Walk(GameObject g, List<Behaviour> list)
+        {
+            foreach (Component c in g.components) if (c is Behaviour b && b.awoken) list.Add(b);
+            foreach (Transform t in g.transform.children) if (t.gameObject.active) Walk(t.gameObject, list);
+        }
         static bool Alive(Behaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
-        static void Each(string message) { foreach (Behaviour b in Live()) if (b.started && Alive(b)) Send(b, message); }
+        static void Each(List<Behaviour> live, string message) { foreach (Behaviour b in live) if (b.started && Alive(b)) Send(b, message); }
 
         static void RunInvokes(MonoBehaviour mb)
         {
