@@ -26,7 +26,7 @@ public class FightTests : IDisposable
         Game.Boot();
         TuTorialsController.index = 0;
         equip?.Invoke();
-        Random.InitState(enemy + 999);
+        Random.InitState(enemy);
         MainSceneController.LoadFightScene(GameModelEnum.Normal);
         Game.Frames(1);
         Assert.Equal("FightScene-001", Engine.activeScene);

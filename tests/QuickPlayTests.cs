@@ -24,7 +24,7 @@ public class QuickPlayTests
         return save;
     }
 
-    static void Ready_()
+    static void OpenReady()
     {
         Hub.chosescenemenu.OnChooseBtnClick();
         Game.Seconds(0.4f);
@@ -63,7 +63,7 @@ public class QuickPlayTests
             Is(1, -666f);
         }
 
-        Ready_();
+        OpenReady();
         Assert.Equal(Vector3.zero, chose.transform.localScale);
         Assert.Equal(Vector3.one, Ready.transform.localScale);
         Assert.Equal(FightReadyMenuFrom.QuickPlay, Ready.from);
@@ -79,7 +79,7 @@ public class QuickPlayTests
     public void HealthPacksAndBatteriesAreBoughtUpToTheirMaxThenTheMaxIsRaisedSaved()
     {
         string save = Chosen();
-        Ready_();
+        OpenReady();
         Assert.Equal("2/3", Ready.healthpack_count_text.text);
         Ready.OnAddHealthPackCountBtnClick();
         Ready.OnAddHealthPackCountBtnClick();
@@ -106,7 +106,7 @@ public class QuickPlayTests
     public void ASkillSlotListsTheOtherSkillsToBuyThenPutsTheChosenOneInTheSlot()
     {
         string save = Chosen();
-        Ready_();
+        OpenReady();
         var menu = Ready.selectskill;
         Ready.OnSkill2BtnClick();
         Game.Seconds(0.4f);
@@ -139,7 +139,7 @@ public class QuickPlayTests
     {
         string save = Chosen();
         Hub.chosescenemenu.OnNextBtnClick();
-        Ready_();
+        OpenReady();
         Ready.OnFightBtnClick();
         Game.Frames(1);
         Assert.Equal("FightScene-002", Engine.activeScene);

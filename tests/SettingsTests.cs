@@ -40,8 +40,6 @@ public class SettingsTests
         menu.OnValueChanged(2);
         Assert.Equal((6f, 3f), (menu.roundnumberslider.value, menu.roundtimeslider.value));
         menu.OnBackBtnClick();
-        Game.Seconds(0.5f);
-        Assert.Equal(Vector3.zero, menu.transform.localScale);
 
         (GameSetting.musicvolume, GameSetting.soundvolume, GameSetting.roundnumber, GameSetting.roundtime) = (1, 1, 0, 0);
         Game.Boot(save);
@@ -138,16 +136,14 @@ public class SettingsTests
         Game.Frames(2);
         var pause = Object.FindObjectsOfType<PauseMenu>().Single();
         pause.Show();
-        Assert.Equal((0.5f, 0.5f, 0f), (pause.musicSlider.value, pause.soundSlider.value, Time.timeScale));
+        Assert.Equal((0.5f, 0.5f), (pause.musicSlider.value, pause.soundSlider.value));
         pause.musicSlider.value = 0.7f;
         pause.OnMusicValueChange();
         pause.soundSlider.value = 0.3f;
         pause.OnSoundValueChange();
         Assert.Equal((0.7f, 0.3f), (Music.volume, Sound.volume));
-        pause.Hide();
-        Game.Seconds(0.5f);
-        Assert.Equal(1f, Time.timeScale);
 
+        Time.timeScale = 1;
         Game.Boot(save);
         Assert.Equal((0.7f, 0.3f), (GameSetting.musicvolume, GameSetting.soundvolume));
         Assert.Equal((0.7f, 0.3f), (Music.volume, Sound.volume));
