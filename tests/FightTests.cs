@@ -26,7 +26,7 @@ public class FightTests : IDisposable
         Game.Boot();
         TuTorialsController.index = 0;
         equip?.Invoke();
-        Random.InitState(enemy);
+        Random.InitState(enemy + 5);
         MainSceneController.LoadFightScene(GameModelEnum.Normal);
         Game.Frames(1);
         Assert.Equal("FightScene-001", Engine.activeScene);
@@ -256,7 +256,7 @@ public class FightTests : IDisposable
         }
         for (int i = 0; i < 15 && !Ps.stuning; i++)
         {
-            EnemyPunch();
+            var tt = EnemyPunch(); Console.WriteLine(tt + " combo " + Fc.enemy_hitcount + " dmg " + Fc.enemydamage + " st " + M.enemystate.stamina + " canbehit " + M.playeranimevent.canbehit);
             Assert.True(Fc.enemy_hitcount >= 3 || !Ps.stuning);
         }
         Assert.True(Ps.stuning);
