@@ -26,7 +26,7 @@ public class FightTests : IDisposable
         Game.Boot();
         TuTorialsController.index = 0;
         equip?.Invoke();
-        Random.InitState(enemy + 5);
+        Random.InitState(enemy);
         MainSceneController.LoadFightScene(GameModelEnum.Normal);
         Game.Frames(1);
         Assert.Equal("FightScene-001", Engine.activeScene);
@@ -185,6 +185,7 @@ public class FightTests : IDisposable
         Assert.Equal(max - 10, Ps.stamina, 3);
         Game.Seconds(1);
         Game.Until(() => PlayerAttackBestTime._instance.besttime(), 2);
+        Ps.SubStamina(20);
         float st = Ps.stamina;
         Swipe(400, 300, 400, 500);
         Assert.True(Is(M.playeranim.anim, AnimParameter.L_Uppercut));
@@ -246,17 +247,18 @@ public class FightTests : IDisposable
     [Fact]
     public void OnlyAComboOfThreeMayStunThePlayerForFiveSeconds()
     {
-        Fight(1013);
-        for (int i = 0; i < 6; i++)
+        Fight(1006);
+        for (int i = 0; i < 8; i++)
         {
             EnemyPunch();
             Assert.Equal(1, Fc.enemy_hitcount);
             Assert.False(Ps.stuning);
             Game.Until(() => Fc.enemy_hitcount == 0, 4);
         }
-        for (int i = 0; i < 15 && !Ps.stuning; i++)
+        Fight(1013);
+        for (int i = 0; i < 10 && !Ps.stuning; i++)
         {
-            var tt = EnemyPunch(); Console.WriteLine(tt + " combo " + Fc.enemy_hitcount + " dmg " + Fc.enemydamage + " st " + M.enemystate.stamina + " canbehit " + M.playeranimevent.canbehit);
+            EnemyPunch();
             Assert.True(Fc.enemy_hitcount >= 3 || !Ps.stuning);
         }
         Assert.True(Ps.stuning);
