@@ -10,18 +10,6 @@ public class AchievementTests
     static List<AchievementClass> List => PlayerInfo.playerinfo.achievementlist;
     static AchievementClass Get(int id) => List.Find(a => a.id == id);
 
-    static string Created()
-    {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = "Rocky";
-        Hub.createmenu.OnCountryBtnClick(3);
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Seconds(2.5f);
-        return save;
-    }
-
     static AchievementUI[] OpenList()
     {
         Hub.ShowAchievementMenu();
@@ -32,7 +20,7 @@ public class AchievementTests
     [Fact]
     public void EarningGoldCompletesMoneyMakerOnceWithToastRedDotAndAClaimableReward()
     {
-        string save = Created();
+        string save = Game.Created();
         var toast = AchievementDialog._instance;
         Get(1011).count = 4950;
         Hub.mainmenu.OnGoldPlusBtnClick();
@@ -71,7 +59,7 @@ public class AchievementTests
     [Fact]
     public void TheListShowsClaimableThenClaimedThenLockedRows()
     {
-        Created();
+        Game.Created();
         foreach (int id in new[] { 1003, 1005, 1009, 1012 }) Get(id).completed = true;
         Get(1003).gotreward = Get(1005).gotreward = true;
         AchievementUI[] rows = OpenList();

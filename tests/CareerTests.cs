@@ -16,13 +16,7 @@ public class CareerTests
     // A created character with the career screen open.
     static string Opened()
     {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = "Rocky";
-        Hub.createmenu.OnCountryBtnClick(3);
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Frames(30);
+        string save = Game.Created();
         Hub.OnCareerBtnClick();
         Game.Until(() => Menu.showing, 10);
         Game.Frames(20);

@@ -29,6 +29,20 @@ public static class Game
         Until(() => Engine.activeScene != "LoadScene", 10);
     }
 
+    // Boots a new save and creates a character, as a first start does; returns the save folder.
+    public static string Created(string name = "Rocky", int country = 3)
+    {
+        string save = NewSave();
+        Boot(save);
+        Frames(2);
+        var create = MainMenuUIController._instance.createmenu;
+        create.InputName.text = name;
+        create.OnCountryBtnClick(country);
+        create.OnConfirmBtnClick();
+        Seconds(2.5f);
+        return save;
+    }
+
     public static void Until(Func<bool> done, float seconds)
     {
         for (int i = 0; i < seconds * 60 && !done(); i++) Engine.Step();

@@ -11,14 +11,7 @@ public class GymTests
     // A created character (so saves are read back) with the gym open on tab i.
     static string OpenGym(int tab)
     {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        var create = MainMenuUIController._instance.createmenu;
-        create.InputName.text = "Rocky";
-        create.OnCountryBtnClick(3);
-        create.OnConfirmBtnClick();
-        Game.Seconds(2.5f);
+        string save = Game.Created();
         MainMenuUIController._instance.OnGymBtnClick();
         Game.Seconds(0.6f);
         Gym.OnBtnClick(tab);

@@ -8,18 +8,6 @@ public class MainMenuTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;
 
-    static string Created(string name = "Rocky", int country = 3)
-    {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = name;
-        Hub.createmenu.OnCountryBtnClick(country);
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Seconds(2.5f);
-        return save;
-    }
-
     static void Press(KeyCode key)
     {
         Input.keysDown.Add(key);
@@ -82,7 +70,7 @@ public class MainMenuTests
     [Fact]
     public void MainMenuShowsGoldCashPowerAndTheRewardCountdown()
     {
-        string save = Created();
+        string save = Game.Created();
         PlayerInfo.playerinfo.power = 4;
         GameDataReader.SaveRoleInfo();
         Game.Boot(save);
@@ -100,7 +88,7 @@ public class MainMenuTests
     [Fact]
     public void RedDotsFollowTheDailyTimeAndAchievementRewards()
     {
-        Created();
+        Game.Created();
         var main = Hub.mainmenu;
         GameTimer.ReSetTime();
         Game.Seconds(2.1f);
@@ -122,7 +110,7 @@ public class MainMenuTests
     [Fact]
     public void EachButtonOpensItsScreenItsHideAndEscapeCloseIt()
     {
-        Created();
+        Game.Created();
         var screens = new (Action open, Action hide, Component menu, MainSceneMenu state)[]
         {
             (Hub.OnGymBtnClick, Hub.HideGtmBtn, Hub.gymmenu, MainSceneMenu.GymMenu),
@@ -155,7 +143,7 @@ public class MainMenuTests
     [Fact]
     public void ProfileShowsTheStatisticsNameAndFlag()
     {
-        Created("Apollo", 7);
+        Game.Created("Apollo", 7);
         var p = PlayerInfo.playerinfo;
         (p.wincount, p.knockdownwincount, p.knockdowncount, p.hitcount, p.hittargetcount) = (1, 2, 3, 4, 5);
         (p.lostcount, p.beknockdownlosecount, p.counterattackcounts, p.drawncount, p.cashearned) = (6, 7, 8, 9, 10);
@@ -170,7 +158,7 @@ public class MainMenuTests
     [Fact]
     public void EscapeOpensTheExitMenuNoOrEscapeClosesItYesQuits()
     {
-        Created();
+        Game.Created();
         var exit = Hub.exitmenu;
         Press(KeyCode.Escape);
         Assert.True(exit.gameObject.activeSelf);
@@ -188,7 +176,7 @@ public class MainMenuTests
     [Fact]
     public void GoldPlusPlaysAVideoThenPaysAndSaves100Gold()
     {
-        string save = Created();
+        string save = Game.Created();
         Hub.mainmenu.OnGoldPlusBtnClick();
         Game.Seconds(2f);
         Assert.Equal("1100", Hub.mainmenu.GoldText.text);
@@ -200,7 +188,7 @@ public class MainMenuTests
     [Fact]
     public void TheFirstMainMenuAsksForTheTutorialAndYesLoadsIt()
     {
-        Created();
+        Game.Created();
         PlayerPrefs.SetInt("showturials", 0);
         Engine.LoadNow("MainScene");
         Game.Seconds(1.7f);

@@ -12,13 +12,7 @@ public class QuickPlayTests
     // A created character with the quick-play arena choice open.
     static string Chosen()
     {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = "Rocky";
-        Hub.createmenu.OnCountryBtnClick(3);
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Seconds(1f);
+        string save = Game.Created();
         Hub.OnQuickPlayBtnClick();
         Game.Seconds(0.6f);
         return save;

@@ -11,17 +11,6 @@ public class RewardTests
     static MainMenuUIController Hub => MainMenuUIController._instance;
     static int Gold => PlayerInfo.playerinfo.gold;
 
-    static string Created()
-    {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = "Rocky";
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Seconds(2.5f);
-        return save;
-    }
-
     static bool CoinsShown => AddGoldTween.addgoldtween.GoldsRect.All(c => c.localScale == Vector3.one);
 
     // Opens the sign-in screen and checks that only today's button (day `index`) can be pressed.
@@ -51,7 +40,7 @@ public class RewardTests
     [Fact]
     public void TheDailyRewardPaysTodayOnceFliesCoinsAndSaves()
     {
-        string save = Created();
+        string save = Game.Created();
         Game.Seconds(2.1f);
         Assert.Equal(Vector3.one, Hub.mainmenu.dailyred.localScale);
         var daily = OpenDaily(0);
@@ -80,7 +69,7 @@ public class RewardTests
     [Fact]
     public void TheSeventhDayPaysItsOwnAmountThenAMissedDayStartsAgain()
     {
-        Created();
+        Game.Created();
         foreach (var (days, ago, index, pay) in new[] { (6, 1, 6, 400), (7, 1, 0, 100), (3, 2, 0, 100) })
         {
             Signed(days, ago);
@@ -105,7 +94,7 @@ public class RewardTests
     [Fact]
     public void AtZeroAPullSpinsTheReelsAndOffersTheirSumEachPullItsOwn()
     {
-        Created();
+        Game.Created();
         var time = Hub.timerewardmenu;
         var dialog = GetRewardMenu._instance;
         GameTimer.ReSetTime();
@@ -149,7 +138,7 @@ public class RewardTests
     [Fact]
     public void TheRewardDialogPaysOnCollectOrTwiceByVideoOnce()
     {
-        string save = Created();
+        string save = Game.Created();
         var dialog = GetRewardMenu._instance;
         dialog.Show(120);
         Game.Seconds(0.5f);

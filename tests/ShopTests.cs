@@ -18,13 +18,7 @@ public class ShopTests
     // A created character in the main menu with the shop open at tab i.
     static string Opened(int tab)
     {
-        string save = Game.NewSave();
-        Game.Boot(save);
-        Game.Frames(2);
-        Hub.createmenu.InputName.text = "Rocky";
-        Hub.createmenu.OnCountryBtnClick(3);
-        Hub.createmenu.OnConfirmBtnClick();
-        Game.Seconds(2.5f);
+        string save = Game.Created();
         Reopen(tab);
         return save;
     }
