@@ -60,9 +60,11 @@ public static partial class Scenes
         Make<MessageController>("MessageController", canvas);
         Make<RoundTime>("RoundTime", canvas);
         Make<ReadyFight>("ReadyFight", canvas).number_sprite = Blanks<Sprite>(3).ToArray();
-        Make<CoundDown>("CoundDown", canvas).sprites = Blanks<Sprite>(10).ToArray();
-        Make<PlayVedioForRePlay>("PlayVedioForRePlay", canvas);
-        Make<PauseMenu>("PauseMenu", canvas);
+        var count = Make<CoundDown>("CoundDown", canvas);
+        count.sprites = Blanks<Sprite>(10).ToArray();
+        var video = Make<PlayVedioForRePlay>("PlayVedioForRePlay", canvas);
+        var pause = Make<PauseMenu>("PauseMenu", canvas);
+        pause.pausemenu = (RectTransform)Go("Menu", pause.transform).transform;
         var finish = Make<RoundFinishUI>("RoundFinishUI", canvas, false);
         (finish.playertexts, finish.enemytexts) = (Many<Text>(6, "Player", finish.transform), Many<Text>(6, "Enemy", finish.transform));
         (finish.playerleveltexts, finish.enemyleveltexts) = (Many<Text>(5, "PlayerLevel", finish.transform), Many<Text>(5, "EnemyLevel", finish.transform));
@@ -75,6 +77,8 @@ public static partial class Scenes
             return row;
         }).ToArray();
         stats.roundtrans = stats.rounds_childs.Select(r => (RectTransform)r.transform).ToArray();
+        // Panels that their Show scales in start hidden.
+        foreach (var t in new[] { count.transform, video.transform, pause.transform, pause.pausemenu, stats.transform }) t.localScale = Vector3.zero;
         Make<GlitterController>("GlitterController", canvas).glitterlist = Many<Image>(6, "Glitter", canvas).ToList();
 
         if (number != 1) return;

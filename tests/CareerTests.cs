@@ -14,7 +14,7 @@ public class CareerTests
     static T First<T>(Transform content) => content.Cast<Transform>().First().GetComponent<T>();
 
     // A created character with the career screen open.
-    static string Opened()
+    internal static string Opened()
     {
         string save = Game.Created();
         Hub.OnCareerBtnClick();
@@ -24,7 +24,7 @@ public class CareerTests
     }
 
     // Continue pressed: the days run until the fight day.
-    static void ToFightDay()
+    internal static void ToFightDay()
     {
         Menu.OnContinue();
         Game.Until(() => Menu.continuemodel == ContinueModel.Fight, 30);

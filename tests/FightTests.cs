@@ -21,7 +21,7 @@ public class FightTests : IDisposable
     }
 
     // From the main menu into a normal fight against the given opponent, through the 3-2-1 count.
-    static void Fight(int enemy, Action equip = null)
+    internal static void Fight(int enemy, Action equip = null)
     {
         Game.Boot();
         TuTorialsController.index = 0;
@@ -49,12 +49,12 @@ public class FightTests : IDisposable
         panel.OnPointerUp(null);
     }
 
-    static void Tap() => Swipe(1000, 375, 1000, 375);
+    internal static void Tap() => Swipe(1000, 375, 1000, 375);
 
     static HitButton Button(int index) => UnityEngine.Object.FindObjectsOfType<HitButton>().First(b => b.animindex == index);
 
     // A punch clip's events on the attacker, its fist touching the other's body, then the other's reaction clip event.
-    static void Clip(bool player, HitType t)
+    internal static void Clip(bool player, HitType t)
     {
         dynamic ev = player ? M.playeranimevent : M.enemyanim, foe = player ? M.enemyanim : M.playeranimevent;
         Animator foeanim = player ? M.enemyanim.anim : M.playeranim.anim;
@@ -73,7 +73,7 @@ public class FightTests : IDisposable
     }
 
     // Waits for the enemy AI to throw its next punch and plays it.
-    static HitType EnemyPunch()
+    internal static HitType EnemyPunch()
     {
         Game.Seconds(0.5f);
         Game.Until(() => Punching(M.enemyanim.anim) != null, 10);

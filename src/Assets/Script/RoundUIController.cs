@@ -61,6 +61,7 @@ public class RoundTime : MonoBehaviour {
     public void InitRoundInfo()
     {
         roundtime = GameSetting.roundtime * 60;
+        UpdateInfo();
         if (SellerioKit.IFEnglish)
         {
             RoundNumber.text = "Round " + (FightSceneController._instance.round + 1);

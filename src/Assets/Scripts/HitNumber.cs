@@ -36,8 +36,8 @@ public class HitNumber : MonoBehaviour {
             ONE.localScale = Vector3.zero;
             TWO.localScale = Vector3.one;
 
-            Two_one.sprite = NumberSprites[1];
-            Two_two.sprite = NumberSprites[number - 10];
+            Two_one.sprite = NumberSprites[number / 10];
+            Two_two.sprite = NumberSprites[number % 10];
         }
         else
         {

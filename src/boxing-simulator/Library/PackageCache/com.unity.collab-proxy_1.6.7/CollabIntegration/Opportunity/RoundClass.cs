@@ -201,7 +201,7 @@ public class RoundClass
 		get
 		{
 			int enemyavg = (int)this.EnemyhitrateLevel + (int)this.EnemycomboLevel + (int)this.EnemyDamageLevel;
-			int result = (int)((float)enemyavg / 3f);
+			int result = (int)((float)enemyavg / 3f + 0.6f);
 			return (HitLevel)result;
 		}
 	}
