@@ -64,8 +64,8 @@ public class TutorialTests : IDisposable
     {
         Random.InitState(3);
         Game.Boot(null, false);
-        Assert.Equal(("FightScene-001", GameModelEnum.Tutorials, 0, 0), (Engine.activeScene, GameModel.gamemodel, Step, PlayerPrefs.GetInt("showturials")));
         Game.Frames(2);
+        Assert.Equal(("FightScene-001", GameModelEnum.Tutorials, 0, 0), (Engine.activeScene, GameModel.gamemodel, Step, PlayerPrefs.GetInt("showturials")));
         var prompt = M.messagecontroller.bottomtext;
         Assert.Equal("Welcome to the tutorial！", prompt.text);
         Action jab = () => { Swipe(1000, 375, 1000, 375); Land(true); }, upper = () => { Swipe(400, 300, 400, 500); Land(true); };
