@@ -57,8 +57,6 @@ namespace UnityEngine
             on.Add((name, true, Time.time));
         }
 
-        public void ResetTrigger(string name) => SetBool(name, false);
-
         public void SetBool(string name, bool value)
         {
             if (!value) on.RemoveAll(e => !e.shot && e.name == name);
@@ -68,8 +66,6 @@ namespace UnityEngine
         public bool GetBool(string name) => on.Exists(e => !e.shot && e.name == name);
         public void SetFloat(string name, float value) => numbers[name] = value;
         public float GetFloat(string name) => numbers.TryGetValue(name, out float v) ? v : 0f;
-        public void SetInteger(string name, int value) => numbers[name] = value;
-        public int GetInteger(string name) => (int)GetFloat(name);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 

@@ -48,7 +48,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("GameObject") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -119,7 +118,6 @@ namespace UnityEngine
             get => _enabled;
             set { if (_enabled == value) return; _enabled = value; if (awoken && gameObject.activeInHierarchy) Engine.Send(this, value ? "OnEnable" : "OnDisable"); }
         }
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine : YieldInstruction
@@ -163,7 +161,6 @@ namespace UnityEngine
             return co;
         }
         public void StopCoroutine(string methodName) { foreach (var co in coroutines.Where(c => c.method == methodName).ToList()) Stop(co); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Stop(routine); }
         public void StopAllCoroutines() { foreach (var co in coroutines.ToList()) Stop(co); }
         internal void Stop(Coroutine co) { co.done = true; coroutines.Remove(co); }
 
@@ -174,8 +171,6 @@ namespace UnityEngine
             Engine.timed.Add(this);
         }
         public void CancelInvoke() => invokes.Clear();
-        public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
     }
 
     public class Transform : Component, IEnumerable
@@ -196,8 +191,6 @@ namespace UnityEngine
             Engine.ActiveChanged(gameObject, was);
         }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 position
@@ -210,7 +203,6 @@ namespace UnityEngine
             get => _parent == null ? localEulerAngles : _parent.eulerAngles + localEulerAngles;
             set => localEulerAngles = _parent == null ? value : value - _parent.eulerAngles;
         }
-        public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
         public Vector3 forward
         {
             get

@@ -40,9 +40,7 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 right => new Vector3(1, 0, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -58,23 +56,12 @@ namespace UnityEngine
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }
 
-    // Rotations are kept as Euler angles in degrees.
-    public struct Quaternion
-    {
-        public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
-        public static Quaternion Euler(Vector3 e) => new Quaternion { eulerAngles = e };
-    }
-
     public struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1, 1);
         public static Color black => new Color(0, 0, 0, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
-        public static Color red => new Color(1, 0, 0, 1);
         public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
         public static Color operator +(Color a, Color b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
         public static Color operator -(Color a, Color b) => new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
@@ -97,7 +84,6 @@ namespace UnityEngine
         public static void InitState(int seed) => rng = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-        public static float value => (float)rng.NextDouble();
     }
 
     public static class Time
@@ -106,16 +92,13 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float fixedDeltaTime => deltaTime;
-        public static int frameCount { get; internal set; }
+        internal static int frameCount;
     }
 
     public static class Debug
     {
         public static event Action<string> logged;
         public static void Log(object message) { Console.WriteLine(message); logged?.Invoke(message?.ToString()); }
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
     }
 
@@ -176,7 +159,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteAll() { Prefs.Clear(); Save(); }
 
         public static void Save()
@@ -212,10 +194,9 @@ namespace UnityEngine
                 return new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
             return null;
         }
-        public static T Load<T>(string path) where T : Object => Load(path) as T;
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace, Mouse0 }
+    public enum KeyCode { None, Escape, Space, Return }
 
     // Set by the host or a test for the next frame; cleared when that frame ends.
     public static class Input

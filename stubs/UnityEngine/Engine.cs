@@ -38,7 +38,7 @@ namespace UnityEngine
             activeScene = null;
             errors.Clear();
             Time.timeScale = 1;
-            Time.time = Time.unscaledTime = 0;
+            Time.time = 0;
         }
 
         // Makes a prefab: an asset that is never updated and is only copied by Instantiate.
@@ -51,7 +51,6 @@ namespace UnityEngine
                 Time.unscaledDeltaTime = dt;
                 Time.deltaTime = dt * Time.timeScale;
                 Time.time += Time.deltaTime;
-                Time.unscaledTime += dt;
                 Time.frameCount++;
                 List<Behaviour> live = Live();
                 foreach (Behaviour b in live) if (!b.started && Alive(b)) { b.started = true; Send(b, "Start"); }
