@@ -111,18 +111,23 @@ public class CareerClass
                 progress = 0;
             }
         }
-        PlayerInfo.playerinfo.level = level == CareerLevel.Star ? 3 : (int)level + 1;
+        PlayerInfo.playerinfo.level = RoleLevel;
         return level;
+    }
+
+    //当前等级的拳手等级 1-3
+    private int RoleLevel
+    {
+        get { return level == CareerLevel.Star ? 3 : (int)level + 1; }
     }
 
     //选出当前等级的下一个对手，并发布新闻
     public void CreateNextEnemyNews()
     {
-        int rolelevel = level == CareerLevel.Star ? 3 : (int)level + 1;
         List<RoleInfoClass> enemys = new List<RoleInfoClass>();
         foreach (RoleInfoClass role in GameDataReader.roledict.Values)
         {
-            if (role.id != 1001 && role.level == rolelevel)
+            if (role.id != 1001 && role.level == RoleLevel)
             {
                 enemys.Add(role);
             }
