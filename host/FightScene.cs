@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    // Set by the host program: the fighters fire their own clip events and fist contacts (the tests fire them).
+    public static bool clipevents;
+
     // FightScene-00N: camera, light, the two fighters (each root with its Animator and the scripts that take it, a body
     // collider tagged for the other's fists, and a HitTrigger on each fist), the fight scripts, the fight UI, and in 001
     // the tutorial.
@@ -26,6 +29,7 @@ public static partial class Scenes
         enemyanim.anim = e.anim;
         (enemyanim.leftfire, enemyanim.rightfire) = (e.left, e.right);
         e.anim.gameObject.AddComponent<EnemyAI>();
+        if (clipevents) foreach (var (a, b) in new[] { (p.anim, e.anim), (e.anim, p.anim) }) a.gameObject.AddComponent<ClipEvents>().foe = b.GetComponent<Collider>();
         var looks = Make<UpdateRoleTexture>("UpdateRoleTexture");
         (looks.playerhairgos, looks.enemyhairgos) = (p.hair, e.hair);
         for (int i = 0; i < 2; i++) Make<Animator>("Spectator" + i).gameObject.AddComponent<SpectatorController>().animatorindex = i;

@@ -1,6 +1,6 @@
 // The start: does the Unity player's part. Sets the save folder, language and screen, registers the scene builders,
 // loads LoadScene and runs 60 frames a second until Application.Quit() or the end of standard input.
-// A line on standard input is a key press for one frame: "esc" is Escape, any other line any key.
+// A line on standard input is a key press for one frame: "esc" is Escape, any other line any key and a screen tap.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -26,13 +26,15 @@ public static class Program
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
 
         Scenes.Register();
+        Scenes.clipevents = true;
         Engine.LoadNow("LoadScene");
         string shown = null;
         var clock = Stopwatch.StartNew();
         for (long frame = 0; !Application.quitRequested; frame++)
         {
             if (shown != Engine.activeScene) Console.WriteLine("Scene: " + (shown = Engine.activeScene));
-            if (lines.TryTake(out string line)) Input.keysDown.Add(line.Trim() == "esc" ? KeyCode.Escape : KeyCode.Return);
+            if (lines.TryTake(out string line) && line.Trim() == "esc") Input.keysDown.Add(KeyCode.Escape);
+            else if (line != null) { Input.keysDown.Add(KeyCode.Return); Input.buttonsDown.Add(0); Input.buttonsUp.Add(0); }
             else if (lines.IsCompleted) break;
             Engine.Step();
             long wait = (frame + 1) * 1000 / 60 - clock.ElapsedMilliseconds;
