@@ -97,8 +97,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static event Action<string> logged;
-        public static void Log(object message) { Console.WriteLine(message); logged?.Invoke(message?.ToString()); }
+        public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Log(message);
     }
 

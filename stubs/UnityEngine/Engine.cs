@@ -29,18 +29,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action builder) => builders[name] = builder;
 
-        // Destroys every object, persistent ones too, and starts the clock again.
-        public static void Reset()
-        {
-            foreach (GameObject go in objects.ToList()) if (go.transform.parent == null) Destroy(go);
-            objects.Clear();
-            nextscene = null;
-            activeScene = null;
-            errors.Clear();
-            Time.timeScale = 1;
-            Time.time = 0;
-        }
-
         // Makes a prefab: an asset that is never updated and is only copied by Instantiate.
         public static GameObject Prefab(string name) => new GameObject(name) { asset = true };
 
