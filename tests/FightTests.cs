@@ -38,9 +38,9 @@ public class FightTests : IDisposable
 
     static bool Is(Animator a, AnimParameter p) => a.GetCurrentAnimatorStateInfo(0).IsName(p.ToString());
 
-    static HitType? Punching(Animator a) => Enum.GetValues<HitType>().Cast<HitType?>().FirstOrDefault(t => a.GetCurrentAnimatorStateInfo(0).IsName(t.ToString()));
+    internal static HitType? Punching(Animator a) => Enum.GetValues<HitType>().Cast<HitType?>().FirstOrDefault(t => a.GetCurrentAnimatorStateInfo(0).IsName(t.ToString()));
 
-    static void Swipe(float x0, float y0, float x1, float y1)
+    internal static void Swipe(float x0, float y0, float x1, float y1)
     {
         var panel = UnityEngine.Object.FindObjectOfType<PlayerHitTrigger>();
         Input.mousePosition = new Vector3(x0, y0);
@@ -51,15 +51,16 @@ public class FightTests : IDisposable
 
     internal static void Tap() => Swipe(1000, 375, 1000, 375);
 
-    static HitButton Button(int index) => UnityEngine.Object.FindObjectsOfType<HitButton>().First(b => b.animindex == index);
+    internal static HitButton Button(int index) => UnityEngine.Object.FindObjectsOfType<HitButton>().First(b => b.animindex == index);
 
-    // A punch clip's events on the attacker, its fist touching the other's body, then the other's reaction clip event.
-    internal static void Clip(bool player, HitType t)
+    // A punch clip's events on the attacker (from its fire event unless fired already), its fist touching the other's
+    // body, then the other's reaction clip event.
+    internal static void Clip(bool player, HitType t, bool fire = true)
     {
         dynamic ev = player ? M.playeranimevent : M.enemyanim, foe = player ? M.enemyanim : M.playeranimevent;
         Animator foeanim = player ? M.enemyanim.anim : M.playeranim.anim;
         bool right = t >= HitType.R_Hook;
-        ev.FireStart(right ? 0 : 1);
+        if (fire) ev.FireStart(right ? 0 : 1);
         ev.HitEvent((int)t);
         ev.CanTriggerStart((int)t);
         Component fist = right ? ev.rightfire : ev.leftfire;

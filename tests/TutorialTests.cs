@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Random = UnityEngine.Random;
@@ -24,40 +23,16 @@ public class TutorialTests : IDisposable
         Game.Frames(1);
     }
 
-    static void Swipe(float x0, float y0, float x1, float y1)
-    {
-        Input.mousePosition = new Vector3(x0, y0);
-        M.playerhittrigger.OnPointerDown(null);
-        Input.mousePosition = new Vector3(x1, y1);
-        M.playerhittrigger.OnPointerUp(null);
-    }
+    static HitButton Button(int i) => FightTests.Button(i);
 
-    static bool Is(Animator a, string state) => a.GetCurrentAnimatorStateInfo(0).IsName(state);
-
-    static HitButton Button(int i) => UnityEngine.Object.FindObjectsOfType<HitButton>().First(b => b.animindex == i);
-
-    // The punch clip playing on the attacker, if any (from its fire event unless fired already), its fist touching
-    // the other's body, then the other's reaction clip event.
+    // The punch clip playing on the attacker, if any, as the clip plays it.
     static void Land(bool player, bool fire = true)
     {
-        Animator a = player ? M.playeranim.anim : M.enemyanim.anim, foeanim = player ? M.enemyanim.anim : M.playeranim.anim;
-        HitType? punch = Enum.GetValues<HitType>().Cast<HitType?>().FirstOrDefault(h => Is(a, h.ToString()));
-        if (punch == null) return;
-        HitType t = punch.Value;
-        dynamic ev = player ? M.playeranimevent : M.enemyanim, foe = player ? M.enemyanim : M.playeranimevent;
-        if (fire) ev.FireStart(t >= HitType.R_Hook ? 0 : 1);
-        ev.HitEvent((int)t);
-        ev.CanTriggerStart((int)t);
-        Component fist = t >= HitType.R_Hook ? ev.rightfire : ev.leftfire;
-        typeof(HitTrigger).GetMethod("OnTriggerEnter", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(fist.GetComponent<HitTrigger>(), new object[] { ((Component)foe).GetComponent<Collider>() });
-        ev.CanTriggerEnd();
-        ev.CantHitEnd();
-        if (Is(foeanim, "Knocked_Def_L") || Is(foeanim, "Knocked_Def_R")) foe.DefenceBeHitEvent();
-        else if (new[] { "Knocked_Left", "Knocked_Rgitht", "Knocked_Back" }.Any(s => Is(foeanim, s))) foe.BeHitEvent();
+        HitType? punch = FightTests.Punching(player ? M.playeranim.anim : M.enemyanim.anim);
+        if (punch != null) FightTests.Clip(player, punch.Value, fire);
     }
 
-    static void EnemyPunches() => Game.Until(() => Enum.GetNames<HitType>().Any(h => Is(M.enemyanim.anim, h)), 6);
+    static void EnemyPunches() => Game.Until(() => FightTests.Punching(M.enemyanim.anim) != null, 6);
 
     [Fact]
     public void FirstStartWalksTheTutorialByItsActionsThenAKOReturnsToCreateRoleAndASecondStartsAtStepZero()
@@ -68,8 +43,8 @@ public class TutorialTests : IDisposable
         Assert.Equal(("FightScene-001", GameModelEnum.Tutorials, 0, 0), (Engine.activeScene, GameModel.gamemodel, Step, PlayerPrefs.GetInt("showturials")));
         var prompt = M.messagecontroller.bottomtext;
         Assert.Equal("Welcome to the tutorial！", prompt.text);
-        Action jab = () => { Swipe(1000, 375, 1000, 375); Land(true); }, upper = () => { Swipe(400, 300, 400, 500); Land(true); };
-        Action hook = () => { Swipe(700, 375, 900, 375); Land(true); }, guard = () => Button(0).OnPointerDown(null);
+        Action jab = () => { FightTests.Swipe(1000, 375, 1000, 375); Land(true); }, upper = () => { FightTests.Swipe(400, 300, 400, 500); Land(true); };
+        Action hook = () => { FightTests.Swipe(700, 375, 900, 375); Land(true); }, guard = () => Button(0).OnPointerDown(null);
         var ui = UnityEngine.Object.FindObjectOfType<TutorialUIController>();
         var shown = new System.Collections.Generic.Dictionary<int, Transform> { [4] = ui.Curor, [6] = ui.CurorUp, [8] = ui.CurorRight,
             [10] = ui.DefenceTrans, [13] = ui.SwayTrans, [16] = ui.SkillTrans, [18] = ui.StaminaBtn };
