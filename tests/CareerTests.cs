@@ -31,8 +31,8 @@ public class CareerTests
     }
 
     // Fight on the fight day: ready menu, entrance cut-scene skipped by two keys, the fight, a KO, the statistics
-    // clicked through back to MainScene, where the career reopens and settles the result.
-    static void CareerFight(bool playerko)
+    // clicked through back to MainScene, where the career reopens and settles the result with its draws from the seed.
+    static void CareerFight(bool playerko, int seed = 0)
     {
         Menu.OnContinue();
         Game.Frames(20);
@@ -50,12 +50,12 @@ public class CareerTests
         Game.Until(() => !FightSceneController.gamestop, 8);
         FightSceneController._instance.playerbeknocked = playerko;
         FightSceneController._instance.KO();
-        Game.Until(() =>
+        for (int i = 0; i < 3600 && Engine.activeScene != "MainScene"; i++)
         {
-            Input.keysDown.Add(KeyCode.Space);
-            Game.Frames(30);
-            return Engine.activeScene == "MainScene";
-        }, 60);
+            if (i % 30 == 0) Input.keysDown.Add(KeyCode.Space);
+            Game.Frames(1);
+        }
+        Random.InitState(seed);
         Game.Until(() => Menu.showing, 2);
         Game.Seconds(7);
     }
@@ -153,7 +153,7 @@ public class CareerTests
         Assert.Equal(HitLevel.D, r.level);
         Assert.Equal(GameModelEnum.Normal, GameModel.gamemodel);
         Assert.Equal((0, 0, 1, 1), (C.nextenemyid, C.days, C.WON, C.KO));
-        Assert.InRange(C.finishday, 12, 19);
+        Assert.InRange(C.finishday, 12, 20);
         Assert.Equal((1000 + r.rewardgold, 4, 1, 1), (P.gold, P.careerscore, P.liansheng, Achieved(1002)));
         Assert.Equal((CareerLevel.Amateur, 2, 2), (C.level, C.progress, P.level));
         Assert.Equal(("2%", "Amateur"), (Menu.rewardmenu.ProgressBarText.text, Menu.rewardmenu.Level.text));
@@ -187,6 +187,21 @@ public class CareerTests
         Assert.Same(match.losesprite, match.winorloseimage.sprite);
         Menu.ShowDataStatsMenu();
         Assert.Equal(("1", "1", "1", "1"), (Menu.Won.text, Menu.Lose.text, Menu.KO.text, Menu.Lostbyko.text));
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AfterACareerFightTheWaitMayBeTwentyDaysAndContinueThenReachesTheSponsorshipOffer()
+    {
+        Opened();
+        C.progress = 30;
+        ToFightDay();
+        CareerFight(false, 8);
+        Assert.Equal((0, 20), (C.days, C.finishday));
+        Random.InitState(1);
+        Menu.OnContinue();
+        Game.Until(() => Menu.AskAdsGo.gameObject.activeSelf || Menu.continuemodel == ContinueModel.Fight, 30);
+        Assert.Equal((20, true), (C.days, Menu.AskAdsGo.gameObject.activeSelf));
         Game.NoErrors();
     }
 }

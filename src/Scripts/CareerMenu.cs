@@ -372,7 +372,7 @@ public class CareerMenu: MonoBehaviour
 				career.matchlist.Add(match);
 				career.days = 0;
 				//训练天数直接12到20天随机
-				career.finishday = UnityEngine.Random.Range(12, 20);
+				career.finishday = UnityEngine.Random.Range(12, 21);
 				career.newslist.Add(career.GetFightNews(GameResult.result.enemy,match.win));
 				//比赛前的生涯等级
 				CareerLevel earlylevel = career.level;
