@@ -34,21 +34,15 @@ public class TutorialTests : IDisposable
 
     static void EnemyPunches() => Game.Until(() => FightTests.Punching(M.enemyanim.anim) != null, 6);
 
-    [Fact]
-    public void FirstStartWalksTheTutorialByItsActionsThenAKOReturnsToCreateRoleAndASecondStartsAtStepZero()
+    // Walks the tutorial up to the given step: each step by a wrong action that must not advance it, then the one its
+    // prompt asks (none: it moves on by itself).
+    static void Walk(int to)
     {
-        Random.InitState(3);
-        Game.Boot(null, false);
-        Game.Frames(2);
-        Assert.Equal(("FightScene-001", GameModelEnum.Tutorials, 0, 0), (Engine.activeScene, GameModel.gamemodel, Step, PlayerPrefs.GetInt("showturials")));
-        var prompt = M.messagecontroller.bottomtext;
-        Assert.Equal("Welcome to the tutorial！", prompt.text);
         Action jab = () => { FightTests.Swipe(1000, 375, 1000, 375); Land(true); }, upper = () => { FightTests.Swipe(400, 300, 400, 500); Land(true); };
         Action hook = () => { FightTests.Swipe(700, 375, 900, 375); Land(true); }, guard = () => Button(0).OnPointerDown(null);
         var ui = UnityEngine.Object.FindObjectOfType<TutorialUIController>();
         var shown = new System.Collections.Generic.Dictionary<int, Transform> { [4] = ui.Curor, [6] = ui.CurorUp, [8] = ui.CurorRight,
             [10] = ui.DefenceTrans, [13] = ui.SwayTrans, [16] = ui.SkillTrans, [18] = ui.StaminaBtn };
-        // Each step: a wrong action that must not advance it, then the one its prompt asks (none: it moves on by itself).
         var steps = new (Action wrong, Action right)[]
         {
             (null, Key), (null, Key), (null, Key), (null, null),
@@ -60,7 +54,7 @@ public class TutorialTests : IDisposable
             (FightSceneUIController._instance.OnSkill1BtnClick, FightSceneUIController._instance.OnSkill2BtnClick), (null, null),
             (M.playerstate.OnHealthBtnClick, M.playerstate.OnBattryBtnClick), (null, null),
         };
-        for (int i = 0; i < steps.Length; i++)
+        for (int i = 0; i < to; i++)
         {
             if (steps[i].wrong != null)
             {
@@ -74,6 +68,19 @@ public class TutorialTests : IDisposable
             steps[i].right?.Invoke();
             Game.Until(() => Step == i + 1, 6);
         }
+    }
+
+    [Fact]
+    public void FirstStartWalksTheTutorialByItsActionsThenAKOReturnsToCreateRoleAndASecondStartsAtStepZero()
+    {
+        Random.InitState(3);
+        Game.Boot(null, false);
+        Game.Frames(2);
+        Assert.Equal(("FightScene-001", GameModelEnum.Tutorials, 0, 0), (Engine.activeScene, GameModel.gamemodel, Step, PlayerPrefs.GetInt("showturials")));
+        var prompt = M.messagecontroller.bottomtext;
+        Assert.Equal("Welcome to the tutorial！", prompt.text);
+        Walk(20);
+        var ui = UnityEngine.Object.FindObjectOfType<TutorialUIController>();
         Assert.Equal(GameModelEnum.Normal, GameModel.gamemodel);
         Assert.Equal("Now try your best to knock down your opponent", prompt.text);
         Assert.False(ui.Curor.gameObject.activeSelf);
@@ -92,5 +99,34 @@ public class TutorialTests : IDisposable
         MainMenuUIController._instance.mainmenu.askturialsmenu.OnYesBtnClick();
         Game.Frames(2);
         Assert.Equal(("FightScene-001", 0, "Welcome to the tutorial！"), (Engine.activeScene, Step, M.messagecontroller.bottomtext.text));
+    }
+
+    [Fact]
+    public void LeavingTheTutorialAtStepTwelveLeavesTheNextQuickFightsTimeRunning()
+    {
+        Random.InitState(3);
+        Game.Created();
+        var hub = MainMenuUIController._instance;
+        hub.mainmenu.askturialsmenu.OnYesBtnClick();
+        Game.Frames(2);
+        Walk(12);
+        Input.keysDown.Add(KeyCode.Escape);
+        Game.Frames(1);
+        UnityEngine.Object.FindObjectOfType<PauseMenu>().OnExitBtnClick();
+        Game.Until(() => { Key(); return Engine.activeScene == "MainScene"; }, 30);
+        hub = MainMenuUIController._instance;
+        hub.OnQuickPlayBtnClick();
+        Game.Seconds(0.6f);
+        hub.chosescenemenu.OnNextBtnClick();
+        hub.chosescenemenu.OnChooseBtnClick();
+        Game.Seconds(0.4f);
+        hub.fightreadtmenu.OnFightBtnClick();
+        Game.Frames(1);
+        Assert.Equal("FightScene-002", Engine.activeScene);
+        Game.Until(() => !FightSceneController.gamestop, 8);
+        EnemyPunches();
+        M.enemyanim.FireStart(0);
+        Game.Seconds(0.5f);
+        Assert.Equal((1f, 0), (Time.timeScale, Step));
     }
 }

@@ -16,7 +16,6 @@ public class TuTorialsController : MonoBehaviour
 
     void Start ()
     {
-        index = 0;
         _instance = this;
         enemyai = FightSceneScriptManager._instance.enemyai;
         enemyanim = FightSceneScriptManager._instance.enemyanim;

@@ -259,6 +259,7 @@ public class FightSceneController : MonoBehaviour {
 	private void Awake(){
 		_instance = this;
 		tutorialing = false;
+		TuTorialsController.index = 0;
 
 		GameResult.result = new GameResult ();
 		maxround = GameSetting.roundnumber;//玩家设置的战斗回合决定
