@@ -24,7 +24,6 @@ public class FightTests : IDisposable
     internal static void Fight(int enemy, Action equip = null)
     {
         Game.Boot();
-        TuTorialsController.index = 0;
         equip?.Invoke();
         Random.InitState(enemy);
         MainSceneController.LoadFightScene(GameModelEnum.Normal);
@@ -217,6 +216,37 @@ public class FightTests : IDisposable
         Game.Seconds(20.5f);
         Assert.False(Ps.ragestate);
         Assert.Equal(60, Player.Strength);
+    }
+
+    [Fact]
+    public void AFightWonInRageLeavesTheNextFightOnTheBaseStrength()
+    {
+        Fight(1003, () => Player.skill2id = 1010);
+        var hp = typeof(EnemyState).GetField("hp", BindingFlags.NonPublic | BindingFlags.Instance);
+        // Hooks wear the enemy down to where no hook out of rage can finish it (400), its punches fill the rage, and
+        // the last hooks come in rage; the enemy is knocked down until counted out.
+        for (int n = 0; n < 5 && !Fc.ko; n++)
+        {
+            if (n > 0) M.enemyanim.ReStandEvent();
+            for (int i = 0; i < 600 && !M.enemyanim.anim.GetBool("Dead"); i++)
+            {
+                if (!Ps.ragestate && (int)hp.GetValue(M.enemystate) <= 400) EnemyPunch();
+                else if (Ps.stamina >= 10)
+                {
+                    Swipe(700, 375, 900, 375);
+                    if (Punching(M.playeranim.anim) is HitType t) Clip(true, t);
+                }
+                Game.Seconds(0.5f);
+            }
+            Assert.True(Ps.ragestate);
+            M.enemyanim.KnockedDownEvent();
+            Game.Seconds(15);
+        }
+        RoundTests.ToMainScene();
+        Assert.True(GameResult.result.win);
+        MainSceneController.LoadFightScene(GameModelEnum.Normal);
+        Game.Frames(2);
+        Assert.Equal(Player.basestrength, Player.Strength);
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class RoundTests : IDisposable
         M.counddown.restandtime = restand;
     }
 
-    static void ToMainScene() => Game.Until(() => { Key(); Game.Frames(30); return Engine.activeScene == "MainScene"; }, 60);
+    internal static void ToMainScene() => Game.Until(() => { Key(); Game.Frames(30); return Engine.activeScene == "MainScene"; }, 60);
 
     [Fact]
     public void AQuickFightStartsOnTheCountAndAKnockOutInRoundOneWinsIt()

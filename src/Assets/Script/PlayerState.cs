@@ -87,6 +87,7 @@ public class PlayerState : MonoBehaviour
         enemyanim = FightSceneScriptManager._instance.enemyanim;
         playeranim = FightSceneScriptManager._instance.playeranim;
         role = PlayerInfo.playerinfo;
+        role.otherstrength = 0;
 
         maxhp = role.Health * 20;
         hp = maxhp;
