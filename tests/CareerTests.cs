@@ -55,6 +55,7 @@ public class CareerTests
             if (i % 30 == 0) Input.keysDown.Add(KeyCode.Space);
             Game.Frames(1);
         }
+        Assert.Equal("MainScene", Engine.activeScene);
         Random.InitState(seed);
         Game.Until(() => Menu.showing, 2);
         Game.Seconds(7);

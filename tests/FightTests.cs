@@ -72,6 +72,13 @@ public class FightTests : IDisposable
         else if (new[] { AnimParameter.Knocked_Left, AnimParameter.Knocked_Rgitht, AnimParameter.Knocked_Back }.Any(s => Is(foeanim, s))) foe.BeHitEvent();
     }
 
+    // The punch clip playing on the attacker, if any, as the clip plays it.
+    internal static void Land(bool player, bool fire = true)
+    {
+        HitType? punch = Punching(player ? M.playeranim.anim : M.enemyanim.anim);
+        if (punch != null) Clip(player, punch.Value, fire);
+    }
+
     // Waits for the enemy AI to throw its next punch and plays it.
     internal static HitType EnemyPunch()
     {
@@ -222,7 +229,6 @@ public class FightTests : IDisposable
     public void AFightWonInRageLeavesTheNextFightOnTheBaseStrength()
     {
         Fight(1003, () => Player.skill2id = 1010);
-        var hp = typeof(EnemyState).GetField("hp", BindingFlags.NonPublic | BindingFlags.Instance);
         // Hooks wear the enemy down to where no hook out of rage can finish it (400), its punches fill the rage, and
         // the last hooks come in rage; the enemy is knocked down until counted out.
         for (int n = 0; n < 5 && !Fc.ko; n++)
@@ -230,11 +236,11 @@ public class FightTests : IDisposable
             if (n > 0) M.enemyanim.ReStandEvent();
             for (int i = 0; i < 600 && !M.enemyanim.anim.GetBool("Dead"); i++)
             {
-                if (!Ps.ragestate && (int)hp.GetValue(M.enemystate) <= 400) EnemyPunch();
+                if (!Ps.ragestate && RoundTests.Hp(M.enemystate) <= 400) EnemyPunch();
                 else if (Ps.stamina >= 10)
                 {
                     Swipe(700, 375, 900, 375);
-                    if (Punching(M.playeranim.anim) is HitType t) Clip(true, t);
+                    Land(true);
                 }
                 Game.Seconds(0.5f);
             }

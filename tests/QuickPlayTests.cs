@@ -18,7 +18,7 @@ public class QuickPlayTests
         return save;
     }
 
-    static void OpenReady()
+    internal static void OpenReady()
     {
         Hub.chosescenemenu.OnChooseBtnClick();
         Game.Seconds(0.4f);

@@ -23,7 +23,7 @@ public class RoundTests : IDisposable
         Game.NoErrors();
     }
 
-    static int Hp(Component state, int? set = null)
+    internal static int Hp(Component state, int? set = null)
     {
         var f = state.GetType().GetField("hp", BindingFlags.NonPublic | BindingFlags.Instance);
         if (set != null) f.SetValue(state, set.Value);

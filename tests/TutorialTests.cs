@@ -25,12 +25,7 @@ public class TutorialTests : IDisposable
 
     static HitButton Button(int i) => FightTests.Button(i);
 
-    // The punch clip playing on the attacker, if any, as the clip plays it.
-    static void Land(bool player, bool fire = true)
-    {
-        HitType? punch = FightTests.Punching(player ? M.playeranim.anim : M.enemyanim.anim);
-        if (punch != null) FightTests.Clip(player, punch.Value, fire);
-    }
+    static void Land(bool player, bool fire = true) => FightTests.Land(player, fire);
 
     static void EnemyPunches() => Game.Until(() => FightTests.Punching(M.enemyanim.anim) != null, 6);
 
@@ -113,13 +108,12 @@ public class TutorialTests : IDisposable
         Input.keysDown.Add(KeyCode.Escape);
         Game.Frames(1);
         UnityEngine.Object.FindObjectOfType<PauseMenu>().OnExitBtnClick();
-        Game.Until(() => { Key(); return Engine.activeScene == "MainScene"; }, 30);
+        RoundTests.ToMainScene();
         hub = MainMenuUIController._instance;
         hub.OnQuickPlayBtnClick();
         Game.Seconds(0.6f);
         hub.chosescenemenu.OnNextBtnClick();
-        hub.chosescenemenu.OnChooseBtnClick();
-        Game.Seconds(0.4f);
+        QuickPlayTests.OpenReady();
         hub.fightreadtmenu.OnFightBtnClick();
         Game.Frames(1);
         Assert.Equal("FightScene-002", Engine.activeScene);
