@@ -36,6 +36,14 @@ public class RoundTests : IDisposable
         Game.Frames(1);
     }
 
+    // The tweens running on a target, read from the DOTween stand-in's list as Hp reads a fighter's hp.
+    static int Tweens(UnityEngine.Object target)
+    {
+        const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        var running = (System.Collections.IList)typeof(DG.Tweening.Tween).GetField("running", hidden).GetValue(null);
+        return running.Cast<object>().Count(t => typeof(DG.Tweening.Tween).GetField("target", hidden).GetValue(t) == target);
+    }
+
     static string[] Row(int i) => Stats.rounds_childs[i].texts.Select(t => t.text).ToArray();
 
     // A created character in a quick fight (banner up before it), its opponent drawn from the seed.
@@ -149,6 +157,8 @@ public class RoundTests : IDisposable
         Assert.Equal(3, Advertisement.Instance.interstitialcount - ads);
         Assert.Equal(new[] { "D", "D", "D" }, new[] { 1, 2, 9 }.Select(i => Row(i).Last()));
         Key();
+        Game.Seconds(0.6f);
+        Assert.Equal(1, Tweens(Stats.roundtrans[0]));
         Game.Until(() => Stats.cannext, 10);
         Assert.Equal(new[] { "C", "C", "C", "C" }, new[] { 0, 1, 2, 9 }.Select(i => Row(i).Last()));
         ToMainScene();

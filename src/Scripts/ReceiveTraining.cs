@@ -7,6 +7,7 @@ public class ReceiveTraining : MonoBehaviour
     public Text text;
     public Color defaultcolor;
     public bool showing;
+    Tween fadetween;
 
     public string health_str = "HEALTH +1";
     public string stamina_str = "STAMINA +1";
@@ -35,7 +36,8 @@ public class ReceiveTraining : MonoBehaviour
         transform.localScale = Vector3.one;
         text.rectTransform.anchoredPosition = new Vector2(140.4f,19.15f);
         showing = true;
-        text.DOColor(new Color(1f,1f,1f,0f),3f).OnComplete(() =>
+        fadetween.Kill();
+        fadetween = text.DOColor(new Color(1f,1f,1f,0f),3f).OnComplete(() =>
             {
                 transform.localScale = Vector3.zero;
                 showing = false;

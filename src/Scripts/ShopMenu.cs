@@ -123,7 +123,10 @@ public class ShopMenu : MonoBehaviour
     {
         for (int k = 0; k < images.Length; k++)
         {
-            images[k].DOColor(new Color(1, 1, 1, 0),0.3f);
+            if (!images[k].name.Equals("BtnMask"))
+            {
+                images[k].DOColor(new Color(1, 1, 1, 0),0.3f);
+            }
         }
 
         for (int k = 0; k < texts.Length; k++)

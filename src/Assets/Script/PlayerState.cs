@@ -141,8 +141,11 @@ public class PlayerState : MonoBehaviour
     {
         rage = 0;
         RageBar.DOFillAmount(rage / 100f, 0.1f);
+        if (ragestate)
+        {
+            role.otherstrength -= role.basestrength;
+        }
         ragestate = false;
-        role.otherstrength = 0;
     }
 
     public void StopDizzy()
@@ -197,7 +200,7 @@ public class PlayerState : MonoBehaviour
             damage = (int)(damage * 1.5f);
         }
         //玩家保持力增加防御
-        damage -= role.Strength / 20;
+        damage = Mathf.Max(damage - role.Strength / 20, 0);
 
         if (damage>=200)
         {
@@ -242,7 +245,7 @@ public class PlayerState : MonoBehaviour
             if (rage == 100)
             {
                 ragestate = true;
-                role.otherstrength = role.basestrength;
+                role.otherstrength += role.basestrength;
             }
             RageBar.DOFillAmount(rage / 100f, 0.1f);
         }

@@ -618,7 +618,7 @@ public class GameDataReader : MonoBehaviour {
                     skillclass.skilltype = SkillType.Buff;
                     skillclass.addstrength = int.Parse(xe.GetAttribute("addstrength"));
                     skillclass.addstamina = int.Parse(xe.GetAttribute("addstamina"));
-                    skillclass.duration = float.Parse(xe.GetAttribute("duration"));
+                    skillclass.duration = float.Parse(xe.GetAttribute("duration"), System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 case "Other":
                     skillclass.skilltype = SkillType.Other;

@@ -137,10 +137,9 @@ public class GameStatistics : MonoBehaviour {
                 for (int i = 0; i <= 9; i++)
                 {
                     roundtrans[i].anchoredPosition = new Vector2(-536, roundtrans[i].anchoredPosition.y);
-
-                    playspeed = 1f;
-                    ShowNextEnemyRound(0);
                 }
+                playspeed = 1f;
+                ShowNextEnemyRound(0);
             });
         }
 

@@ -51,6 +51,7 @@ public class GetRewardMenu : MonoBehaviour
     {
         if (showing == true)
         {
+            showing = false;
             BackImage.DOColor(new Color(0, 0, 0, 0), 0.3f);
             rewardmenu.DOScale(Vector3.zero,0.3f).OnComplete(()=> {
                 transform.localScale = Vector3.zero;
@@ -66,6 +67,10 @@ public class GetRewardMenu : MonoBehaviour
     /// </summary>
     public void OnGetRewardBtnClick()
     {
+        if (!showing)
+        {
+            return;
+        }
         SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         AddGoldTween.addgoldtween.StartTween(GoldText.rectTransform, MainMenuUIController._instance.mainmenu.GoldTrans);
         //玩家应用奖励金币

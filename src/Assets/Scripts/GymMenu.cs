@@ -283,7 +283,7 @@ public class GymMenu : MonoBehaviour
             ShowSubGoldEffect(costgold);
             GameDataReader.SaveRoleInfo();
         }
-        else
+        else if (costgold != 0)
         {
             CoinInadequate.ShowText(new Vector2(316, 3));
         }

@@ -69,6 +69,10 @@ public class PauseMenu : MonoBehaviour {
         pausemenu.DOScale(Vector3.zero, 0.3f).SetUpdate(true);
         backimage.DOColor(new Color(0, 0, 0, 0), 0.3f).SetUpdate(true).OnComplete(() =>
          {
+             if (showing)
+             {
+                 return;
+             }
              Time.timeScale = 1f;
              this.transform.localScale = Vector3.zero;
              Advertisement.Instance.HideAdmobBar() ;

@@ -149,7 +149,7 @@ public class TutorialUIController : MonoBehaviour {
     public void ShowStaminaCuror()
     {
         Curor.gameObject.SetActive(true);
-        Curor.transform.position = RageBar.transform.position;
+        Curor.transform.position = StaminaBtn.transform.position;
     }
     public void HideStaminaCuror()
     {

@@ -19,6 +19,7 @@ public class LoadSceneUIController : MonoBehaviour {
     {
         if (!SellerioKit.IFEnglish)
         {
+            Logo.sprite = logo_cn;
             LoadTextImg.sprite = load_cn;
         }
     }

@@ -9,8 +9,8 @@ public class BitmapNumber : MonoBehaviour {
     public Image tenimage, oneimage;
     public void UpdateInfo(int n) {
         number = n;
-        ten = int.Parse(n.ToString()[0].ToString());
-        one = int.Parse(n.ToString()[1].ToString());
+        ten = Mathf.Abs(n) / 10 % 10;
+        one = Mathf.Abs(n) % 10;
         tenimage.sprite = NumberSprite[ten];
         oneimage.sprite = NumberSprite[one];
     }

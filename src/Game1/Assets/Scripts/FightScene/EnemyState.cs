@@ -125,8 +125,11 @@ public class EnemyState : MonoBehaviour
     {
         rage = 0;
         RageBar.DOFillAmount(rage / 100f, 0.1f);
+        if (ragestate)
+        {
+            role.otherstrength -= role.basestrength;
+        }
         ragestate = false;
-        role.otherstrength = 0;
     }
     void FixedUpdate()
     {
@@ -179,7 +182,7 @@ public class EnemyState : MonoBehaviour
             {
                 damage = (int)(damage * (1.5f + (FightSceneController._instance.hitcount - 2) * 0.5f));
             }
-            damage -= role.Strength / 20;
+            damage = Mathf.Max(damage - role.Strength / 20, 0);
             if (damage >= 200)
             {
                 damage = 200;
@@ -207,7 +210,7 @@ public class EnemyState : MonoBehaviour
                 if (rage == 100)
                 {
                     ragestate = true;
-                    role.otherstrength = role.basestrength;
+                    role.otherstrength += role.basestrength;
                 }
                 RageBar.DOFillAmount(rage / 100f, 0.1f);
             }

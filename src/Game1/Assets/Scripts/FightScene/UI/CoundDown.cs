@@ -56,7 +56,7 @@ public class CoundDown : MonoBehaviour
                 {
                     restandtime = 20;
                 }
-                else
+                else if (restandtime != 20)
                 {
                     SellerioKit.Delay<CoundDown>(this, 8, () =>
                     {

@@ -75,7 +75,7 @@ public static class SellerioKit
                 }break;
             case XmlPathType.Local:
                 {
-                    xml.Load(XmlReader.Create(Application.persistentDataPath + "/" + path));
+                    using (XmlReader reader = XmlReader.Create(Application.persistentDataPath + "/" + path)) xml.Load(reader);
                 }break;
             default:
                 break;
@@ -101,7 +101,7 @@ public static class SellerioKit
     /// </summary>
     public static T ToT<T>(this string _str)
     {
-        T value = (T)Convert.ChangeType(_str, typeof(T));
+        T value = (T)Convert.ChangeType(_str, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
         return value;
     }
     /// <summary>  
@@ -124,7 +124,7 @@ public static class SellerioKit
     }
     public static float ToFloat(this string _string)
     {
-        return float.Parse(_string);
+        return float.Parse(_string, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static List<T> ChangeToList<T>(this T[] ts)

@@ -116,6 +116,8 @@ public class QualitySelect:MonoBehaviour
     public void OnHighBtnClick()
     {
         selectQuality = SelectQuality.High;
+        QualitySettings.SetQualityLevel(2);
+        PlayerPrefs.SetInt("selectQuality", 1);
 
         Shader shader = Shader.Find("Standard");
         this.text.text = Convert.ToString(shader.name);
@@ -125,6 +127,8 @@ public class QualitySelect:MonoBehaviour
     public void OnLowBtnClick()
     {
         selectQuality = SelectQuality.Low;
+        QualitySettings.SetQualityLevel(0);
+        PlayerPrefs.SetInt("selectQuality", 2);
 
         this.text.text = "点击低画质";
         Shader shader = Shader.Find("Mobile/Diffuse");
