@@ -41,7 +41,8 @@ public class RoundTests : IDisposable
     {
         const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
         var running = (System.Collections.IList)typeof(DG.Tweening.Tween).GetField("running", hidden).GetValue(null);
-        return running.Cast<object>().Count(t => ReferenceEquals(typeof(DG.Tweening.Tween).GetField("target", hidden).GetValue(t), target));
+        var of = typeof(DG.Tweening.Tween).GetField("target", hidden);
+        return running.Cast<object>().Count(t => ReferenceEquals(of.GetValue(t), target));
     }
 
     static string[] Row(int i) => Stats.rounds_childs[i].texts.Select(t => t.text).ToArray();

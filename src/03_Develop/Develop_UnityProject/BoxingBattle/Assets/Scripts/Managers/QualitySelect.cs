@@ -115,9 +115,7 @@ public class QualitySelect:MonoBehaviour
     }
     public void OnHighBtnClick()
     {
-        selectQuality = SelectQuality.High;
-        QualitySettings.SetQualityLevel(2);
-        PlayerPrefs.SetInt("selectQuality", 1);
+        ChangeToHigh();
 
         Shader shader = Shader.Find("Standard");
         this.text.text = Convert.ToString(shader.name);
@@ -126,9 +124,7 @@ public class QualitySelect:MonoBehaviour
 
     public void OnLowBtnClick()
     {
-        selectQuality = SelectQuality.Low;
-        QualitySettings.SetQualityLevel(0);
-        PlayerPrefs.SetInt("selectQuality", 2);
+        ChangeToLow();
 
         this.text.text = "点击低画质";
         Shader shader = Shader.Find("Mobile/Diffuse");
