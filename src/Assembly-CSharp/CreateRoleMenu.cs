@@ -28,7 +28,7 @@ public class CreateRoleMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnCountryBtnClick(int countryindex)
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		this.SelectCountry = (CountryEnum)countryindex;
 		this.bodymaterial.mainTexture = GameDataReader.body_tex_dict[this.SelectCountry];
 	}
@@ -41,7 +41,7 @@ public class CreateRoleMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnConfirmBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		if (this.InputName.text.Trim() == string.Empty)
 		{
 			Debug.Log("姓名不能为空");

@@ -93,7 +93,7 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnGetRewardBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		AddGoldTween.addgoldtween.StartTween(this.btnimages[this.todayindex].rectTransform, MainMenuUIController._instance.mainmenu.GoldTrans);
 		PlayerPrefs.SetInt("Day" + this.todayindex, 1);
 		PlayerPrefs.SetString("LastSignDay", DateTime.Now.ToString("yyyy-MM-dd"));
@@ -225,6 +225,6 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnCloseBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 	}
 }

@@ -8,14 +8,14 @@ public class ChangeQuality : UnityEngine.MonoBehaviour
 	}
 	public void YesBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		QualitySelect.ChangeToLow();
 		GameDataReader.firstload = true;
 		SceneManager.LoadScene("LoadScene");
 	}
 	public void NoBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		base.transform.localScale = UnityEngine.Vector3.zero;
 	}
 }
@@ -83,7 +83,7 @@ public class ChangeQualityConfirm : UnityEngine.MonoBehaviour
 	}
 	public void OnConfirmBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		switch (this.selectquality)
 		{
 		case SelectQuality.Low:
@@ -101,7 +101,7 @@ public class ChangeQualityConfirm : UnityEngine.MonoBehaviour
 	}
 	public void OnCloseBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		this.Hide();
 	}
 }

@@ -149,12 +149,12 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnToggleClick(int index)
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		this.choosemenucontent.ChangeIndex(index, false);
 	}
 	public void OnPrevBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		ChoseSceneMenu.selectindex--;
 		if (ChoseSceneMenu.selectindex == -1)
 		{
@@ -165,7 +165,7 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnNextBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		ChoseSceneMenu.selectindex++;
 		if (ChoseSceneMenu.selectindex == 2)
 		{
@@ -176,13 +176,13 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 	}
 	public void OnChooseBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		this.fightreadymenu.Show(FightReadyMenuFrom.QuickPlay);
 		this.Hide();
 	}
 	public void OnCloseBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 	}
 	private void LateUpdate()
 	{

@@ -528,7 +528,7 @@ public class CareerMenu: MonoBehaviour
 	//确认广告按钮点击
 	public void OnConfirmAdsBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		career.AddProgress(-subprogress);
 		PlayerInfo.playerinfo.GetGold(rewardgold);
 		career.days += 10;
@@ -563,7 +563,7 @@ public class CareerMenu: MonoBehaviour
 	//拒绝广告
 	public void OnRefuseAdsBtnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 		ShowMask();
 		AskAdsGo.DOColor(new Color(0, 0, 0, 0f), 0.3f);
 		AskAds.DOScale(Vector3.zero, 0.3f).OnComplete(() =>
@@ -667,7 +667,7 @@ public class CareerMenu: MonoBehaviour
 
 	public void OnClick()
 	{
-		SoundEffectAudioController._instance.Play(8);
+		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 	}
 
 	//生涯菜单更新

@@ -188,7 +188,7 @@ public class SettingMenu : MonoBehaviour
 
     public void OnBackBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         Hide();
         GameSetting.SaveSettingInfo(musicslider.value, soundslider.value,(int) roundnumberslider.value,(int) roundtimeslider.value);
     }

@@ -173,6 +173,6 @@ public class ShopMenu : MonoBehaviour
 
     public void OnCloseBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
     }
 }

@@ -47,7 +47,7 @@ public class SkillUI : MonoBehaviour
 
     public void OnConfrimBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         if (got)
         {
             parent.OnSkillConfirmBtnClick(skill);

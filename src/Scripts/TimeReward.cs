@@ -107,7 +107,7 @@ public class TimeReward : MonoBehaviour
 
     public void OnCloseBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
     }
 
     public void OnStartScroll()

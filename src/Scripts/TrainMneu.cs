@@ -64,7 +64,7 @@ public class TrainMneu : MonoBehaviour
     }
     public void OnStrengthTrainingClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (cangettraing && GameTimer.type == TrainingType.Strength)
         {
@@ -89,7 +89,7 @@ public class TrainMneu : MonoBehaviour
 
     public void OnStaminaTrainingClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (cangettraing && GameTimer.type == TrainingType.Stamina)
         {
@@ -115,7 +115,7 @@ public class TrainMneu : MonoBehaviour
 
     public void OnHealthTrainingClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         if (cangettraing && GameTimer.type == TrainingType.Health)
         {
             cangettraing = false;

@@ -30,7 +30,7 @@ public class PauseMenu : MonoBehaviour {
         soundSlider.value = GameSetting.soundvolume;
         musicSlider.value = GameSetting.musicvolume;
 
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         showing = true;
         Advertisement.Instance.ShowAdmobBar();
         Time.timeScale = 0;
@@ -64,7 +64,7 @@ public class PauseMenu : MonoBehaviour {
 
     public void Hide()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         showing = false;
         pausemenu.DOScale(Vector3.zero, 0.3f).SetUpdate(true);
         backimage.DOColor(new Color(0, 0, 0, 0), 0.3f).SetUpdate(true).OnComplete(() =>
@@ -81,7 +81,7 @@ public class PauseMenu : MonoBehaviour {
 
     public void OnExitBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         Hide();
         GameResult.result.giveup = true;
 

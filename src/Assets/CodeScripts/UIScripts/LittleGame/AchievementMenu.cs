@@ -82,6 +82,6 @@ public class AchievementMenu : MonoBehaviour {
         return list;
     }
     public void OnCloseBtnClick() {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
     }
 }

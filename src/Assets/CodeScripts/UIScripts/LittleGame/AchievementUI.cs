@@ -51,7 +51,7 @@ public class AchievementUI : MonoBehaviour {
         }
     }
     public void OnGetRewardBtnClick() {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         _achievement.gotreward = true;
         UpdateInfo(_achievement);
         MainMenuUIController._instance.mainmenu.Update2Second();

@@ -17,11 +17,11 @@ public class AskTutorialsMenu : MonoBehaviour {
         rect.DOScale(Vector3.zero, 0.3f).OnComplete(()=> { transform.localScale = Vector3.zero; });
     }
     public void OnYesBtnClick() {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         MainSceneController.LoadFightScene(GameModelEnum.Tutorials);
     }
     public void OnCloseBtnClick() {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         Hide();
     }
 }

@@ -290,7 +290,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public  void OnGoldPlusBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         //播放视频
         MainSceneController.PlayVedio(VideoRewardType.Gold,100);
     }

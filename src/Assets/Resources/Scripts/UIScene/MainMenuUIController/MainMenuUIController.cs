@@ -132,7 +132,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         if (showingmenu == MainSceneMenu.ChoseSceneMenu)
         {
             return;
@@ -171,7 +171,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         //如果已经在健身房则直接返回
         if (showingmenu == MainSceneMenu.GymMenu)
         {
@@ -213,7 +213,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         if (showingmenu == MainSceneMenu.CareerMenu)
         {
             return;
@@ -270,7 +270,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         HideCurrentyMenu();
         HideBtn();
 
@@ -303,7 +303,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
         if (showingmenu == MainSceneMenu.ProfileMenu)
         {
             return;
@@ -344,7 +344,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (showingmenu == MainSceneMenu.DailyRewardMenu)
         {
@@ -383,7 +383,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (showingmenu == MainSceneMenu.ShopMenu)
         {
@@ -429,7 +429,7 @@ public class MainMenuUIController : MonoBehaviour {
             return;
         }
 
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (showingmenu == MainSceneMenu.FightReadyMenu)
         {
@@ -471,7 +471,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (showingmenu == MainSceneMenu.AchievementMenu)
         {
@@ -508,7 +508,7 @@ public class MainMenuUIController : MonoBehaviour {
         {
             return;
         }
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
 
         if (showingmenu == MainSceneMenu.TimeRewardMenu)
         {

@@ -84,6 +84,6 @@ public class ProfileMenu : MonoBehaviour {
     /// </summary>
     public  void OnCloseBtnClick()
     {
-        SoundEffectAudioController._instance.Play(8);
+        SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
     }
 }
