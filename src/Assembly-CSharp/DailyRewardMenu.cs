@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-public class DailyRewardMenu : UnityEngine.MonoBehaviour
+public class DailyRewardMenu : MonoBehaviour
 {
 	public string today;
 	private string lastday;
@@ -12,14 +12,14 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 	public Button[] getrewardbtns;
 	public Transform[] ifsign;
 	public int todayindex;
-	public List<UnityEngine.UI.Image> imagelist;
-	public UnityEngine.Sprite back_cn;
+	public List<Image> imagelist;
+	public Sprite back_cn;
 	private void Awake()
 	{
 		this.signindexs = new int[7];
 		this.imagelist = new List<Image>();
-		this.imagelist.Add(base.GetComponent<Image>());
-		this.imagelist.AddRange(base.GetComponentsInChildren<Image>());
+		this.imagelist.Add(GetComponent<Image>());
+		this.imagelist.AddRange(GetComponentsInChildren<Image>());
 		if (!SellerioKit.IFEnglish)
 		{
 			this.imagelist[0].sprite = this.back_cn;
@@ -35,8 +35,8 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 			}
 			this.imagelist[i].rectTransform.localScale = Vector3.one;
 		}
-		base.transform.localScale = Vector3.zero;
-		base.transform.DOScale(Vector3.one, 0.3f);
+		transform.localScale = Vector3.zero;
+		transform.DOScale(Vector3.one, 0.3f);
 		this.UpdateInfo();
 	}
 	public void UpdateInfo()
@@ -59,7 +59,7 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 		this.todayindex = this.GetThisDayIndex();
 		for (int i = 0; i < 7; i++)
 		{
-			int @int = PlayerPrefs.GetInt("Day" + i);
+			int signed = PlayerPrefs.GetInt("Day" + i);
 			if (this.todayindex == i)
 			{
 				if (this.today == this.lastday)
@@ -77,7 +77,7 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (@int == 1)
+				if (signed == 1)
 				{
 					this.btnimages[i].color = new Color(1f, 1f, 1f, 1f);
 					this.ifsign[i].localScale = Vector3.one;
@@ -111,19 +111,17 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 	}
 	public int GetThisDayIndex()
 	{
-		int result = 0;
 		for (int i = 0; i < 7; i++)
 		{
-			int @int = PlayerPrefs.GetInt("Day" + i);
-			this.signindexs[i] = @int;
-			if (@int == 0)
+			int signed = PlayerPrefs.GetInt("Day" + i);
+			this.signindexs[i] = signed;
+			if (signed == 0)
 			{
 				if (this.today == this.lastday)
 				{
 					if (i == 0)
 					{
-						result = i;
-						return result;
+						return i;
 					}
 					return i - 1;
 				}
@@ -137,80 +135,75 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 		{
 			DailyRewardMenu.Init7DayPrefab();
 		}
-		return result;
+		return 0;
 	}
 	public static string GetYesterday()
 	{
-		string text = DateTime.Now.ToString("yyyy-MM-dd");
-		string[] array = text.Split(new char[]
+		string[] parts = DateTime.Now.ToString("yyyy-MM-dd").Split('-');
+		int year = int.Parse(parts[0]);
+		int month = int.Parse(parts[1]);
+		int day = int.Parse(parts[2]);
+		if (day == 1)
 		{
-			'-'
-		});
-		int num = int.Parse(array[0]);
-		int num2 = int.Parse(array[1]);
-		int num3 = int.Parse(array[2]);
-		if (num3 == 1)
-		{
-			if (num2 == 1)
+			if (month == 1)
 			{
-				num--;
-				num2 = 12;
-				num3 = 31;
+				year--;
+				month = 12;
+				day = 31;
 			}
 			else
 			{
-				num2--;
-				if (num2 == 1 || num2 == 3 || num2 == 5 || num2 == 7 || num2 == 8 || num2 == 10 || num2 == 12)
+				month--;
+				if (month == 1 || month == 3 || month == 5 || month == 7 || month == 8 || month == 10 || month == 12)
 				{
-					num3 = 31;
+					day = 31;
 				}
-				else if (num2 == 2)
+				else if (month == 2)
 				{
-					if (num % 4 == 0 && num % 100 != 0 || num % 400 == 0)
+					if (year % 4 == 0 && year % 100 != 0 || year % 400 == 0)
 					{
-						num3 = 29;
+						day = 29;
 					}
 					else
 					{
-						num3 = 28;
+						day = 28;
 					}
 				}
 				else
 				{
-					num3 = 30;
+					day = 30;
 				}
 			}
 		}
 		else
 		{
-			num3--;
+			day--;
 		}
-		string text2;
-		if (num2 < 10)
+		string monthText;
+		if (month < 10)
 		{
-			text2 = "0" + num2;
+			monthText = "0" + month;
 		}
 		else
 		{
-			text2 = num2.ToString();
+			monthText = month.ToString();
 		}
-		string text3;
-		if (num3 < 10)
+		string dayText;
+		if (day < 10)
 		{
-			text3 = "0" + num3;
+			dayText = "0" + day;
 		}
 		else
 		{
-			text3 = num3.ToString();
+			dayText = day.ToString();
 		}
-		string result = num + "-" + text2 + "-" + text3;
-		return result;
+		return year + "-" + monthText + "-" + dayText;
 	}
 	public static bool TodayIfSigned()
 	{
-		string text = DateTime.Now.ToString("yyyy-MM-dd");
-		string @string = PlayerPrefs.GetString("LastSignDay");
-		return text.Equals(@string);
+		string today = DateTime.Now.ToString("yyyy-MM-dd");
+		string lastSignDay = PlayerPrefs.GetString("LastSignDay");
+		return today.Equals(lastSignDay);
 	}
 	public void Hide()
 	{
@@ -218,9 +211,9 @@ public class DailyRewardMenu : UnityEngine.MonoBehaviour
 		{
 			this.imagelist[i].DOColor(new Color(1f, 1f, 1f, 0f), 0.3f);
 		}
-		base.transform.DOScale(Vector3.one * 1.1f, 0.3f).OnComplete(delegate
+		transform.DOScale(Vector3.one * 1.1f, 0.3f).OnComplete(delegate
 		{
-			base.transform.localScale = Vector3.zero;
+			transform.localScale = Vector3.zero;
 		});
 	}
 	public void OnCloseBtnClick()
