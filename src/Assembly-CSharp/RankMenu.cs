@@ -6,35 +6,35 @@ public class RankMenu : UnityEngine.MonoBehaviour
 {
 	public List<RoleInfoClass> rolelist;
 	public List<RoleRankUI> roleuilist;
-	public UnityEngine.UI.Text Title;
+	public Text Title;
 	public void Show()
 	{
 		this.rolelist = new List<RoleInfoClass>();
-		int num = (int)(CareerClass.Instance.level + 1);
-		if (num == 4)
+		int rolelevel = (int)(CareerClass.Instance.level + 1);
+		if (rolelevel == 4)
 		{
-			num = 3;
+			rolelevel = 3;
 		}
-		this.Title.text = ((CareerLevel)(num - 1)).ToString();
-		for (int num2 = 0; num2 < GameDataReader.roledict.Count; num2++)
+		this.Title.text = ((CareerLevel)(rolelevel - 1)).ToString();
+		for (int i = 0; i < GameDataReader.roledict.Count; i++)
 		{
-			RoleInfoClass roleInfoClass = GameDataReader.roledict[num2 + 1001];
-			if (roleInfoClass.level == num)
+			RoleInfoClass roleInfoClass = GameDataReader.roledict[i + 1001];
+			if (roleInfoClass.level == rolelevel)
 			{
 				this.rolelist.Add(roleInfoClass);
 			}
 		}
-		this.rolelist = Enumerable.ToList<RoleInfoClass>(Enumerable.OrderByDescending<RoleInfoClass, int>(this.rolelist, (RoleInfoClass x) => x.careerscore));
-		for (int num3 = 0; num3 < this.roleuilist.Count; num3++)
+		this.rolelist = this.rolelist.OrderByDescending(x => x.careerscore).ToList();
+		for (int i = 0; i < this.roleuilist.Count; i++)
 		{
-			if (num3 >= this.rolelist.Count)
+			if (i >= this.rolelist.Count)
 			{
-				this.roleuilist[num3].gameObject.SetActive(false);
+				this.roleuilist[i].gameObject.SetActive(false);
 			}
 			else
 			{
-				this.roleuilist[num3].gameObject.SetActive(true);
-				this.roleuilist[num3].UpdateInfo(this.rolelist[num3]);
+				this.roleuilist[i].gameObject.SetActive(true);
+				this.roleuilist[i].UpdateInfo(this.rolelist[i]);
 			}
 		}
 	}
