@@ -1,33 +1,33 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class QualitySelect:MonoBehaviour 
 {
     public GameDataReader gamedatareader;
-    public System.Collections.Generic.List<Material> materials;
-    public System.Collections.Generic.List<Material> rolematerials;
+    public List<Material> materials;
+    public List<Material> rolematerials;
 
-    public static System.Collections.Generic.List<Material> static_materials;
-    public static System.Collections.Generic.List<Material> static_rolematerials;
+    public static List<Material> static_materials;
+    public static List<Material> static_rolematerials;
 
     public Text text;
     public static SelectQuality selectQuality;
     void Awake()
     {
 
-        static_materials = new System.Collections.Generic.List<Material>();
+        static_materials = new List<Material>();
 
-        static_rolematerials = new System.Collections.Generic.List<Material>();
+        static_rolematerials = new List<Material>();
 
-        int num;
-        for (num = 0; num < this.materials.Count; num++)
+        for (int i = 0; i < this.materials.Count; i++)
         {
-            static_materials.Add(this.materials[num]);
+            static_materials.Add(this.materials[i]);
         }
-        for (num = 0; num < this.rolematerials.Count; num++)
+        for (int i = 0; i < this.rolematerials.Count; i++)
         {
-            static_rolematerials.Add(this.rolematerials[num]);
+            static_rolematerials.Add(this.rolematerials[i]);
         }
 
         switch (PlayerPrefs.GetInt("selectQuality"))
@@ -138,15 +138,13 @@ public class QualitySelect:MonoBehaviour
     {
 
 
-        int num;
-
-        for (num = 0; num < this.materials.Count; num++)
+        for (int i = 0; i < this.materials.Count; i++)
         {
-            this.materials[num].shader = shader1;
+            this.materials[i].shader = shader1;
         }
-        for (num = 0; num < this.rolematerials.Count; num++)
+        for (int i = 0; i < this.rolematerials.Count; i++)
         {
-            this.rolematerials[num].shader = shader2;
+            this.rolematerials[i].shader = shader2;
         }
 
         //修改画质后重新加载数据
