@@ -4,23 +4,23 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-public class ChooseMenuContent : UnityEngine.MonoBehaviour, UnityEngine.EventSystems.IPointerDownHandler, UnityEngine.EventSystems.IPointerUpHandler
+public class ChooseMenuContent : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
-	public UnityEngine.RectTransform rect;
+	public RectTransform rect;
 	public bool clicking;
-	public UnityEngine.Vector2 InitPos;
-	public UnityEngine.Vector2 downpos;
-	public UnityEngine.Vector2 truepos;
+	public Vector2 InitPos;
+	public Vector2 downpos;
+	public Vector2 truepos;
 	public float xoffset;
 	public int sceneindex;
 	public bool canmove = true;
-	public List<UnityEngine.UI.Toggle> togglelist;
-	public DG.Tweening.Tween tweener;
+	public List<Toggle> togglelist;
+	public Tween tweener;
 	private void Awake()
 	{
 		this.xoffset = 0f;
 		this.sceneindex = 0;
-		this.rect = base.GetComponent<RectTransform>();
+		this.rect = GetComponent<RectTransform>();
 		this.InitPos = this.rect.anchoredPosition;
 	}
 	private void Update()
@@ -29,7 +29,7 @@ public class ChooseMenuContent : UnityEngine.MonoBehaviour, UnityEngine.EventSys
 		{
 			this.truepos = Input.mousePosition;
 			this.xoffset = this.truepos.x - this.downpos.x;
-			Vector3 to = this.InitPos + new Vector2(this.xoffset, 0f);
+			Vector2 to = this.InitPos + new Vector2(this.xoffset, 0f);
 			this.rect.anchoredPosition = Vector2.Lerp(this.rect.anchoredPosition, to, Time.deltaTime * 10f);
 			if (this.rect.anchoredPosition.x > 0f)
 			{
@@ -45,7 +45,7 @@ public class ChooseMenuContent : UnityEngine.MonoBehaviour, UnityEngine.EventSys
 	{
 		if (this.canmove)
 		{
-			TweenExtensions.Kill(this.tweener, false);
+			this.tweener.Kill(false);
 			this.InitPos = this.rect.anchoredPosition;
 			this.xoffset = 0f;
 			this.clicking = true;
@@ -95,7 +95,7 @@ public class ChooseMenuContent : UnityEngine.MonoBehaviour, UnityEngine.EventSys
 		ChoseSceneMenu.selectindex = this.sceneindex;
 	}
 }
-public class ChoseSceneMenu : UnityEngine.MonoBehaviour
+public class ChoseSceneMenu : MonoBehaviour
 {
 	public static int selectindex = 0;
 	public Toggle[] toggles;
@@ -108,7 +108,7 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 	private void Awake()
 	{
 		ChoseSceneMenu.selectindex = 0;
-		this.images = base.GetComponentsInChildren<Image>();
+		this.images = GetComponentsInChildren<Image>();
         // 如果不是英文的话换图片
 		if (!SellerioKit.IFEnglish)
 		{
@@ -121,9 +121,9 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
 		{
 			this.images[i].DOColor(new Color(1f, 1f, 1f, 0f), 0.3f);
 		}
-		base.transform.DOScale(Vector3.one * 1.1f, 0.3f).OnComplete(delegate
+		transform.DOScale(Vector3.one * 1.1f, 0.3f).OnComplete(delegate
 		{
-			base.transform.localScale = Vector3.zero;
+			transform.localScale = Vector3.zero;
 		});
 		this.showing = false;
 	}
@@ -140,11 +140,11 @@ public class ChoseSceneMenu : UnityEngine.MonoBehaviour
         // 根据屏幕的高宽比设置弹窗的大小
 		if (SellerioKit.Ratio >= 2.04)
 		{
-			base.transform.DOScale(Vector3.one * 0.9f, 0.3f);
+			transform.DOScale(Vector3.one * 0.9f, 0.3f);
 		}
 		else
 		{
-			base.transform.DOScale(Vector3.one, 0.3f);
+			transform.DOScale(Vector3.one, 0.3f);
 		}
 	}
 	public void OnToggleClick(int index)
