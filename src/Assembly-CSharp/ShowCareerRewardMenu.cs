@@ -1,21 +1,21 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-public class ShowCareerRewardMenu : UnityEngine.MonoBehaviour
+public class ShowCareerRewardMenu : MonoBehaviour
 {
-	public UnityEngine.UI.Image backimage;
-	public UnityEngine.Transform rewardmenu;
+	public Image backimage;
+	public Transform rewardmenu;
 	public int earlyprogress;
 	public CareerLevel earlylevel;
-	public UnityEngine.UI.Text ProgressBarText;
-	public UnityEngine.UI.Image ProgressBar;
-	public UnityEngine.UI.Text GoldText;
-	public UnityEngine.UI.Text Level;
-	public UnityEngine.RectTransform goldtrans;
+	public Text ProgressBarText;
+	public Image ProgressBar;
+	public Text GoldText;
+	public Text Level;
+	public RectTransform goldtrans;
 	public bool startprogress;
 	public void Show(int ep, CareerLevel el)
 	{
-		base.transform.localScale = Vector3.one;
+		transform.localScale = Vector3.one;
 		this.backimage.DOColor(new Color(0f, 0f, 0f, 0.5f), 1.3f);
 		this.earlyprogress = ep;
 		this.GoldText.text = GameResult.result.rewardgold.ToString();
@@ -30,7 +30,7 @@ public class ShowCareerRewardMenu : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.ProgressBar.fillAmount = (float)ep / 100f;
+			this.ProgressBar.fillAmount = ep / 100f;
 		}
 
 		// 如果是英文标准的话改变level文字
@@ -58,7 +58,7 @@ public class ShowCareerRewardMenu : UnityEngine.MonoBehaviour
 		}
 		this.rewardmenu.DOScale(Vector3.one, 1.3f).OnComplete(delegate
 		{
-			base.transform.DOScale(Vector3.one, 0.3f).OnComplete(delegate
+			transform.DOScale(Vector3.one, 0.3f).OnComplete(delegate
 			{
 				this.startprogress = true;
 				if (CareerClass.Instance.level > el)
@@ -99,7 +99,7 @@ public class ShowCareerRewardMenu : UnityEngine.MonoBehaviour
 		this.startprogress = false;
 		this.ProgressBarText.text = CareerClass.Instance.progress + "%";
 		this.Level.text = CareerClass.Instance.Level;
-		base.transform.DOScale(Vector3.one, 2f).OnComplete(delegate
+		transform.DOScale(Vector3.one, 2f).OnComplete(delegate
 		{
 			if (GameResult.result.rewardgold > 0)
 			{
@@ -108,7 +108,7 @@ public class ShowCareerRewardMenu : UnityEngine.MonoBehaviour
 			this.backimage.DOColor(new Color(0f, 0f, 0f, 0f), 0.5f);
 			this.rewardmenu.DOScale(Vector3.zero, 0.5f).OnComplete(delegate
 			{
-				base.transform.localScale = Vector3.zero;
+				transform.localScale = Vector3.zero;
 			});
 		});
 	}
