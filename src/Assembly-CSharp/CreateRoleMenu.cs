@@ -2,17 +2,17 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-public class CreateRoleMenu : UnityEngine.MonoBehaviour
+public class CreateRoleMenu : MonoBehaviour
 {
 	public CountryEnum SelectCountry;
-	public UnityEngine.UI.InputField InputName;
-	public UnityEngine.Material bodymaterial;
-	public UnityEngine.UI.Image[] countrybtns;
-	public UnityEngine.RectTransform backglitter;
-	public UnityEngine.UI.Image back_img;
-	public UnityEngine.UI.Text inputLabel;
-	public UnityEngine.UI.Image ConfirmImg;
-	public UnityEngine.Sprite confirm_cn;
+	public InputField InputName;
+	public Material bodymaterial;
+	public Image[] countrybtns;
+	public RectTransform backglitter;
+	public Image back_img;
+	public Text inputLabel;
+	public Image ConfirmImg;
+	public Sprite confirm_cn;
 	private void Awake()
 	{
 		this.SelectCountry = CountryEnum.Null;
@@ -34,7 +34,7 @@ public class CreateRoleMenu : UnityEngine.MonoBehaviour
 	}
 	private void Update()
 	{
-		if ((int)this.SelectCountry != 0)
+		if (this.SelectCountry != CountryEnum.Null)
 		{
 			this.backglitter.position = this.countrybtns[(int)this.SelectCountry - 1].transform.position;
 		}
@@ -52,7 +52,7 @@ public class CreateRoleMenu : UnityEngine.MonoBehaviour
 			Debug.Log("请限制名字长度在10以内");
 			return;
 		}
-		if ((int)this.SelectCountry == 0)
+		if (this.SelectCountry == CountryEnum.Null)
 		{
 			Debug.Log("请选择国籍");
 			return;
