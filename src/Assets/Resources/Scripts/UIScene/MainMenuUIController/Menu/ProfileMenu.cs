@@ -20,8 +20,8 @@ public class ProfileMenu : MonoBehaviour {
     {
         imagelist = new List<Image>();
         imagelist.Add(GetComponent<Image>());
-        imagelist.AddRange(SellerioKit.ChangeToList<Image>(GetComponentsInChildren<Image>()));
-        textlist = SellerioKit.ChangeToList<Text>(GetComponentsInChildren<Text>());
+        imagelist.AddRange(GetComponentsInChildren<Image>().ChangeToList());
+        textlist = GetComponentsInChildren<Text>().ChangeToList();
 
         if (!SellerioKit.IFEnglish)
         {
