@@ -48,7 +48,7 @@ public class PullRod : MonoBehaviour ,IPointerDownHandler,IPointerUpHandler
     {
         if (drag)
         {
-            pullrod.anchoredPosition = ToolKits.ScreenPosToUIPos((Vector2)Input.mousePosition);
+            pullrod.anchoredPosition = ToolKits.ScreenPosToUIPos(Input.mousePosition);
             pullrod.anchoredPosition = new Vector2(551.125f,pullrod.anchoredPosition.y);
             if (pullrod.anchoredPosition.y <= -80f)
             {
