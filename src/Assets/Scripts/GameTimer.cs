@@ -19,9 +19,9 @@ public class GameTimer : MonoBehaviour {
         cangetreward = false;
         InvokeRepeating("SubTime", 0, 1f);
 
-        cangettraining = (PlayerPrefs.GetInt("cangettraining") == 0 ? false : true);
+        cangettraining = PlayerPrefs.GetInt("cangettraining") != 0;
         trainingtimer = PlayerPrefs.GetInt("trainingtimer");
-        training = (PlayerPrefs.GetInt("training") ==0 ?false : true);
+        training = PlayerPrefs.GetInt("training") != 0;
         type = (TrainingType)PlayerPrefs.GetInt("TrainingType");
 
     }

@@ -62,7 +62,7 @@ public class MainSceneController:MonoBehaviour
 
 
 
-        changedQuality = PlayerPrefs.GetInt("changedQuality") == 0 ? false : true;
+        changedQuality = PlayerPrefs.GetInt("changedQuality") != 0;
 
         if (firstbind)
         {

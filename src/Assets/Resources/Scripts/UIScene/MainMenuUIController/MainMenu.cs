@@ -94,7 +94,7 @@ public class MainMenu : MonoBehaviour
                 ProfileBtn.DOAnchorPos(new Vector2(242f, -156.6f), 0.65f);
                 Shop.DOAnchorPos(new Vector2(242f, -230.9f), 0.7f);
                 //判断是否显示过教程  如果在主菜单显示过则不会再次直接显示
-                showturials = PlayerPrefs.GetInt("showturials") == 0 ? false : true;
+                showturials = PlayerPrefs.GetInt("showturials") != 0;
                 if (!showturials)
                 {
                     showturials = true;
