@@ -1,13 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
-public class ExitMenu : UnityEngine.MonoBehaviour
+public class ExitMenu : MonoBehaviour
 {
-	public UnityEngine.UI.Image Exit_EN;
-	public UnityEngine.UI.Image Exit_CN;
-	public UnityEngine.UI.Image Yes_EN;
-	public UnityEngine.UI.Image Yes_CN;
-	public UnityEngine.UI.Image No_EN;
-	public UnityEngine.UI.Image No_CN;
+	public Image Exit_EN;
+	public Image Exit_CN;
+	public Image Yes_EN;
+	public Image Yes_CN;
+	public Image No_EN;
+	public Image No_CN;
 	public bool showing;
 	private void Awake()
 	{
@@ -29,12 +29,12 @@ public class ExitMenu : UnityEngine.MonoBehaviour
 	public void Show()
 	{
 		this.showing = true;
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 	public void Hide()
 	{
 		this.showing = false;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 	private void Update()
 	{

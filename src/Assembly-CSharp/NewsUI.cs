@@ -1,8 +1,8 @@
 using UnityEngine.UI;
 public class NewsUI : UnityEngine.MonoBehaviour
 {
-	public UnityEngine.UI.Text content;
-	public UnityEngine.UI.Text date;
+	public Text content;
+	public Text date;
 	public void UpdateInfo(NewsClass news)
 	{
 		if (SellerioKit.IFEnglish)

@@ -1,10 +1,11 @@
 using DG.Tweening;
+using UnityEngine;
 using UnityEngine.SceneManagement;
-public class ChangeQuality : UnityEngine.MonoBehaviour
+public class ChangeQuality : MonoBehaviour
 {
 	public void Show()
 	{
-		base.transform.localScale = UnityEngine.Vector3.one;
+		transform.localScale = Vector3.one;
 	}
 	public void YesBtnClick()
 	{
@@ -16,18 +17,18 @@ public class ChangeQuality : UnityEngine.MonoBehaviour
 	public void NoBtnClick()
 	{
 		SoundEffectAudioController._instance.Play((int)SoundEffectEnum.UIAudios.Close);
-		base.transform.localScale = UnityEngine.Vector3.zero;
+		transform.localScale = Vector3.zero;
 	}
 }
-public class ChangeQualityConfirm : UnityEngine.MonoBehaviour
+public class ChangeQualityConfirm : MonoBehaviour
 {
 	public UnityEngine.UI.Image backimage;
 	public UnityEngine.UI.Text text;
-	public UnityEngine.RectTransform mainbox;
+	public RectTransform mainbox;
 	public SelectQuality selectquality;
 	public SettingMenu setting;
 	public UnityEngine.UI.Image continue_img;
-	public UnityEngine.Sprite continue_cn;
+	public Sprite continue_cn;
 	private void Awake()
 	{
         // 如果不是英文的话，改变图片
@@ -70,16 +71,16 @@ public class ChangeQualityConfirm : UnityEngine.MonoBehaviour
 				break;
 			}
 		}
-		this.backimage.color = new UnityEngine.Color(0f, 0f, 0f, 0f);
-		this.mainbox.localScale = UnityEngine.Vector3.one * 0.5f;
-		base.transform.localScale = UnityEngine.Vector3.one;
-		this.backimage.DOColor(new UnityEngine.Color(0f, 0f, 0f, 0.7f), 0.3f);
-		this.mainbox.DOScale(UnityEngine.Vector3.one, 0.3f);
+		this.backimage.color = new Color(0f, 0f, 0f, 0f);
+		this.mainbox.localScale = Vector3.one * 0.5f;
+		transform.localScale = Vector3.one;
+		this.backimage.DOColor(new Color(0f, 0f, 0f, 0.7f), 0.3f);
+		this.mainbox.DOScale(Vector3.one, 0.3f);
 	}
 	public void Hide()
 	{
 		this.setting.gameObject.SetActive(true);
-		base.transform.localScale = UnityEngine.Vector3.zero;
+		transform.localScale = Vector3.zero;
 	}
 	public void OnConfirmBtnClick()
 	{

@@ -1,14 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
-public class RoleRankUI : UnityEngine.MonoBehaviour
+public class RoleRankUI : MonoBehaviour
 {
-	public UnityEngine.UI.Text NameText;
-	public UnityEngine.UI.Text ScoreText;
-	public UnityEngine.UI.Text WinningStreak;
-	public UnityEngine.UI.Text StrengthText;
-	public UnityEngine.UI.Text StaminaText;
-	public UnityEngine.UI.Text HealthText;
-	public UnityEngine.UI.Image CoutrunyImg;
+	public Text NameText;
+	public Text ScoreText;
+	public Text WinningStreak;
+	public Text StrengthText;
+	public Text StaminaText;
+	public Text HealthText;
+	public Image CoutrunyImg;
 	public void UpdateInfo(RoleInfoClass roleinfo)
 	{
 		this.NameText.text = roleinfo.name;
