@@ -41,48 +41,48 @@ public class RoleInfoClass
 
 	public int[] GetEquipItemsId()
 	{
-		int[] array = new int[5];
-		foreach (RoleItemClass roleItemClass in this.hairlist)
+		int[] ids = new int[5];
+		foreach (RoleItemClass hair in this.hairlist)
 		{
-			if (roleItemClass.equiped)
+			if (hair.equiped)
 			{
-				array[0] = roleItemClass.item.id;
+				ids[0] = hair.item.id;
 				break;
 			}
 		}
-		foreach (RoleItemClass roleItemClass2 in this.tattoolist)
+		foreach (RoleItemClass tattoo in this.tattoolist)
 		{
-			if (roleItemClass2.equiped)
+			if (tattoo.equiped)
 			{
-				array[1] = roleItemClass2.item.id;
+				ids[1] = tattoo.item.id;
 				break;
 			}
 		}
-		foreach (RoleItemClass roleItemClass3 in this.glovelist)
+		foreach (RoleItemClass glove in this.glovelist)
 		{
-			if (roleItemClass3.equiped)
+			if (glove.equiped)
 			{
-				array[2] = roleItemClass3.item.id;
+				ids[2] = glove.item.id;
 				break;
 			}
 		}
-		foreach (RoleItemClass roleItemClass4 in this.shortslist)
+		foreach (RoleItemClass shorts in this.shortslist)
 		{
-			if (roleItemClass4.equiped)
+			if (shorts.equiped)
 			{
-				array[3] = roleItemClass4.item.id;
+				ids[3] = shorts.item.id;
 				break;
 			}
 		}
-		foreach (RoleItemClass roleItemClass5 in this.shoelist)
+		foreach (RoleItemClass shoe in this.shoelist)
 		{
-			if (roleItemClass5.equiped)
+			if (shoe.equiped)
 			{
-				array[4] = roleItemClass5.item.id;
+				ids[4] = shoe.item.id;
 				break;
 			}
 		}
-		return array;
+		return ids;
 	}
 
 	public void EquipItem(RoleItemClass ritem)
@@ -138,7 +138,7 @@ public class RoleInfoClass
 			this.GetAchivementProgress(1011, _gold);
 			SoundEffectAudioController._instance.Play(2);
 		}
-		RoleInfoClass.UpdateGold();
+		UpdateGold();
 	}
 
 	
