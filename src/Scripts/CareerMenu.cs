@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Plugins.Options;
 
 public class CareerMenu: MonoBehaviour
 {
@@ -137,12 +136,12 @@ public class CareerMenu: MonoBehaviour
 	private void OnEnable()
 	{
 
-		RoleInfoClass.UpdateGold += new Action(UpdateGold);
+		RoleInfoClass.UpdateGold += UpdateGold;
 	}
 
 	private void OnDestroy()
 	{
-		RoleInfoClass.UpdateGold -= new Action(UpdateGold);
+		RoleInfoClass.UpdateGold -= UpdateGold;
 	}
 
 	void Update()
