@@ -20,7 +20,7 @@ public class SettingMenu : MonoBehaviour
         showing = false;
         imageslist = new List<Image>();
         imageslist.Add(GetComponent<Image>());
-        imageslist.AddRange(SellerioKit.ChangeToList<Image>(GetComponentsInChildren<Image>()));
+        imageslist.AddRange(GetComponentsInChildren<Image>().ChangeToList());
         UIAdapt();
     }
     public void Show()
