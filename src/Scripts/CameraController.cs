@@ -6,16 +6,16 @@ public class CameraController : MonoBehaviour
 {
 	private void Awake()
 	{
-		CameraController._instance = this;
+		_instance = this;
 		this.hitmovecamera += this.HitMoveCamera;
 	}
 
 	private void Start()
 	{
-		this.offset = base.transform.position - this.leftHead.position;
-		this.playerheadoffset = base.transform.position + new Vector3(0f, 8f, 0f) - this.leftHead.position;
-		this.enemyheadoffset = base.transform.position + new Vector3(0f, 8f, 0f) - this.rightHead.position;
-		this.initeul = base.transform.localEulerAngles;
+		this.offset = transform.position - this.leftHead.position;
+		this.playerheadoffset = transform.position + new Vector3(0f, 8f, 0f) - this.leftHead.position;
+		this.enemyheadoffset = transform.position + new Vector3(0f, 8f, 0f) - this.rightHead.position;
+		this.initeul = transform.localEulerAngles;
 	}
 
 	private void Update()
@@ -24,20 +24,20 @@ public class CameraController : MonoBehaviour
 		{
 			if (this.lookatplayer)
 			{
-				base.transform.position = Vector3.Lerp(base.transform.position, (this.playerheadoffset + this.leftHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
-				base.transform.LookAt(this.leftHead.position);
+				transform.position = Vector3.Lerp(transform.position, (this.playerheadoffset + this.leftHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
+				transform.LookAt(this.leftHead.position);
 				return;
 			}
-			base.transform.position = Vector3.Lerp(base.transform.position, (this.enemyheadoffset + this.rightHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
-			base.transform.LookAt(this.rightHead.position);
+			transform.position = Vector3.Lerp(transform.position, (this.enemyheadoffset + this.rightHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
+			transform.LookAt(this.rightHead.position);
 			return;
 		}
 		else
 		{
 			if (!this.isplaycameratween)
 			{
-				base.transform.position = Vector3.Lerp(base.transform.position, (this.offset + this.leftHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
-				base.transform.localEulerAngles = Vector3.Lerp(base.transform.localEulerAngles, this.initeul, Time.deltaTime * this.lerpspeed);
+				transform.position = Vector3.Lerp(transform.position, (this.offset + this.leftHead.position) * this.distance, Time.deltaTime * this.lerpspeed);
+				transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, this.initeul, Time.deltaTime * this.lerpspeed);
 				return;
 			}
 			return;
@@ -48,7 +48,7 @@ public class CameraController : MonoBehaviour
 	{
 		this.tweener.Kill(false);
 		this.isplaycameratween = true;
-		this.tweener = base.transform.DOShakePosition(0.1f, 1.5f, 10, 90f, false, true).OnComplete(delegate
+		this.tweener = transform.DOShakePosition(0.1f, 1.5f, 10, 90f, false, true).OnComplete(delegate
 		{
 			this.isplaycameratween = false;
 		});
@@ -62,7 +62,7 @@ public class CameraController : MonoBehaviour
 	public void CameraMoveToFalse()
 	{
 		this.canmove = false;
-		base.transform.localEulerAngles = this.initeul;
+		transform.localEulerAngles = this.initeul;
 	}
 
 	
@@ -82,7 +82,7 @@ public class CameraController : MonoBehaviour
 	public Tween tweener;
 
 	
-	public CameraController.HitMoveCameraDelegate hitmovecamera;
+	public HitMoveCameraDelegate hitmovecamera;
 
 	
 	public bool lookatplayer;
