@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
 
@@ -15,7 +14,7 @@ public class EnemyAI : MonoBehaviour
 		this.enemyanim = FightSceneScriptManager._instance.enemyanim;
 		this.enemystate = FightSceneScriptManager._instance.enemystate;
 		this.playeranim = FightSceneScriptManager._instance.playeranim;
-		this.anim = base.GetComponent<Animator>();
+		this.anim = GetComponent<Animator>();
 		switch (EnemyState.role.level)
 		{
 		case 1:
@@ -71,17 +70,17 @@ public class EnemyAI : MonoBehaviour
 				this.UseSkill();
 				return;
 			}
-			int num = UnityEngine.Random.Range(0, 15);
+			int roll = Random.Range(0, 15);
 			if (this.enemystate.ragestate && this.distance < 5f && this.enemyanim.GetAnimPlayState(AnimParameter.Idle))
 			{
-				if (num <= 5 && this.skillcd <= 0f)
+				if (roll <= 5 && this.skillcd <= 0f)
 				{
 					this.UseSkill();
 					return;
 				}
-				num = 7;
+				roll = 7;
 			}
-			switch (num)
+			switch (roll)
 			{
 			case 0:
 			case 1:
@@ -100,7 +99,7 @@ public class EnemyAI : MonoBehaviour
 
 	public void EnemyPos()
 	{
-		this.distance = Vector3.Distance(base.transform.position, this.playeranim.transform.position);
+		this.distance = Vector3.Distance(transform.position, this.playeranim.transform.position);
 		switch (FightSceneRole.movemode)
 		{
 		case RoleMoveMode.Mode0:
@@ -115,7 +114,7 @@ public class EnemyAI : MonoBehaviour
 			return;
 		case RoleMoveMode.Mode1:
 		case RoleMoveMode.Mode5:
-			if (base.transform.localPosition.z > 3f)
+			if (transform.localPosition.z > 3f)
 			{
 				this.ChangeChazhi(0);
 				return;
@@ -175,7 +174,7 @@ public class EnemyAI : MonoBehaviour
 		{
 			this.movedirection = MoveDirection.Forward;
 		}
-		base.transform.DOScale(Vector3.one, 1f).OnComplete(delegate
+		transform.DOScale(Vector3.one, 1f).OnComplete(delegate
 		{
 			this.movedirection = MoveDirection.Auto;
 		});
@@ -226,7 +225,7 @@ public class EnemyAI : MonoBehaviour
 		this.battlestate = RoleBattleState.Attack;
 		if (this.CanAttack())
 		{
-			this.enemyanim.PlayAnim((AnimParameter)UnityEngine.Random.Range(1, 7), true);
+			this.enemyanim.PlayAnim((AnimParameter)Random.Range(1, 7), true);
 		}
 		this.changestatetime = this.attackresttime;
 	}
@@ -280,13 +279,13 @@ public class EnemyAI : MonoBehaviour
 		{
 			return;
 		}
-		int num = UnityEngine.Random.Range(0, 10);
-		if (num == 9)
+		int roll = Random.Range(0, 10);
+		if (roll == 9)
 		{
 			return;
 		}
-		num = UnityEngine.Random.Range(0, 2);
-		if (num == 1)
+		roll = Random.Range(0, 2);
+		if (roll == 1)
 		{
 			this.Defence();
 			return;
