@@ -4,8 +4,8 @@ public class RoundClass
 	{
 		get
 		{
-			float num = (float)this._playerhittargetcount / (float)((this._playerhitcount == 0) ? 1 : this._playerhitcount);
-			return (int)(num * 100f);
+			float hitrate = (float)this._playerhittargetcount / ((this._playerhitcount == 0) ? 1 : this._playerhitcount);
+			return (int)(hitrate * 100f);
 		}
 	}
 
@@ -13,8 +13,8 @@ public class RoundClass
 	{
 		get
 		{
-			float num = (float)this._enemyhittargetcount / (float)((this._enemyhitcount == 0) ? 1 : this._enemyhitcount);
-			return (int)(num * 100f);
+			float hitrate = (float)this._enemyhittargetcount / ((this._enemyhitcount == 0) ? 1 : this._enemyhitcount);
+			return (int)(hitrate * 100f);
 		}
 	}
 
@@ -72,7 +72,7 @@ public class RoundClass
 		{
 			RoleInfoClass enemy = EnemyState.role;
 			int damageCount = enemy.Health * 10;
-			float damageratio = (float)this._playerdamage / (float)damageCount;
+			float damageratio = (float)this._playerdamage / damageCount;
 			if (damageratio >= 1f)
 			{
 				return HitLevel.S;
@@ -99,7 +99,7 @@ public class RoundClass
 		{
 			RoleInfoClass player = PlayerInfo.playerinfo;
 			int damageCount = player.Health * 10;
-			float damageratio = (float)this._enemydamage / (float)damageCount;
+			float damageratio = (float)this._enemydamage / damageCount;
 			if (damageratio >= 1f)
 			{
 				return HitLevel.S;
@@ -124,7 +124,7 @@ public class RoundClass
 	{
 		get
 		{
-			float hitrate = (float)this._playerhittargetcount / (float)((this._playerhitcount == 0) ? 1 : this._playerhitcount);
+			float hitrate = (float)this._playerhittargetcount / ((this._playerhitcount == 0) ? 1 : this._playerhitcount);
 			if (hitrate < 0.3f)
 			{
 				return HitLevel.D;
@@ -149,7 +149,7 @@ public class RoundClass
 	{
 		get
 		{
-			float hitrate = (float)this._enemyhittargetcount / (float)((this._enemyhitcount == 0) ? 1 : this._enemyhitcount);
+			float hitrate = (float)this._enemyhittargetcount / ((this._enemyhitcount == 0) ? 1 : this._enemyhitcount);
 			if (hitrate < 0.3f)
 			{
 				return HitLevel.D;
@@ -175,7 +175,7 @@ public class RoundClass
 		get
 		{
 			int playeravg = (int)this.PlayerhitrateLevel + (int)this.PlayercomboLevel + (int)this.PlayerDamageLevel;
-			float t = (float)playeravg / 3f;
+			float t = playeravg / 3f;
 			if (t < 0.4f)
 			{
 				return HitLevel.S;
@@ -201,8 +201,7 @@ public class RoundClass
 		get
 		{
 			int enemyavg = (int)this.EnemyhitrateLevel + (int)this.EnemycomboLevel + (int)this.EnemyDamageLevel;
-			int result = (int)((float)enemyavg / 3f + 0.6f);
-			return (HitLevel)result;
+			return (HitLevel)(int)(enemyavg / 3f + 0.6f);
 		}
 	}
 
