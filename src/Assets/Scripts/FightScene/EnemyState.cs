@@ -35,8 +35,8 @@ public class EnemyState : MonoBehaviour
     /// 被击倒次数，用于设置失神状态
     /// </summary>
     int dizzybehittimes = 2;
-    DG.Tweening.Tween hpbartweener;
-    DG.Tweening.Tween hpbartweener2;
+    Tween hpbartweener;
+    Tween hpbartweener2;
 
     public bool live = true;
     public Image healthbar;
