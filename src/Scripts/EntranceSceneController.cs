@@ -22,9 +22,9 @@ public class EntranceSceneController : MonoBehaviour
 	{
 		if (Input.anyKeyDown && this.caninput)
 		{
-			if (this.director.time < 9.600000381469727)
+			if (this.director.time < 9.6f)
 			{
-				this.director.time = 9.600000381469727;
+				this.director.time = 9.6f;
 			}
 			else
 			{
