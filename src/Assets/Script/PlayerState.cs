@@ -162,7 +162,7 @@ public class PlayerState : MonoBehaviour
         if (playeranim.GetAnimPlayState(AnimParameter.Idle)||playeranim.GetAnimPlayState(AnimParameter.Defence))
         {
             stamina = Mathf.Clamp(stamina + 0.1f, 0, maxstamina);
-            staminabar.fillAmount = (float)stamina / maxstamina;
+            staminabar.fillAmount = stamina / maxstamina;
         }
     }
 
@@ -301,7 +301,7 @@ public class PlayerState : MonoBehaviour
             s = s / 2;
         stamina -= s;
         stamina = Mathf.Clamp(stamina, 0, maxstamina);
-        staminabar.DOFillAmount((float)stamina / maxstamina, 0.3f).SetUpdate(true);
+        staminabar.DOFillAmount(stamina / maxstamina, 0.3f).SetUpdate(true);
     }
 
     public void GetHealth(int health)
@@ -348,7 +348,7 @@ public class PlayerState : MonoBehaviour
             role.batterycount--;
             BatteryCount.text = role.batterycount.ToString();
             stamina = maxstamina;
-            staminabar.DOFillAmount((float)stamina / maxstamina, 0.5f);
+            staminabar.DOFillAmount(stamina / maxstamina, 0.5f);
             if (GameModel.gamemodel == GameModelEnum.Tutorials && TuTorialsController.index == 18)
             {
                 Time.timeScale = 1.0f;
