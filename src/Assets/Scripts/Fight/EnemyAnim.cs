@@ -335,7 +335,7 @@ public class EnemyAnim : MonoBehaviour {
 			Time.timeScale = 0;
 		}
 		
-		enemystate.baoji = Random.Range (1, 101)>90 ? true : false;
+		enemystate.baoji = Random.Range (1, 101)>90;
 		
 		if (enemystate.ragestate)
 			enemystate.baoji = true;
@@ -363,7 +363,7 @@ public class EnemyAnim : MonoBehaviour {
 	public void KnockedDownEvent(){
 		FightSceneController._instance.PlayerBeKnockedDown(false);
 		Time.timeScale = 0.3f;
-		SellerioKit.Delay(this,0.2f,()=>{
+		this.Delay(0.2f,()=>{
 			Time.timeScale = 1f;
 		});
 	}
