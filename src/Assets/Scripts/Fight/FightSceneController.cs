@@ -280,7 +280,7 @@ public class FightSceneController : MonoBehaviour {
 
 		if (GameModel.gamemodel != GameModelEnum.Tutorials)
 		{
-			SellerioKit.Delay (this, 1f, delegate {
+			this.Delay (1f, delegate {
 				FightSceneScriptManager._instance.readyfight.Show ();	
 			});
 		}else
@@ -408,7 +408,7 @@ public class FightSceneController : MonoBehaviour {
 		gamestop = true;
 
 		CameraController._instance.canmove = true;
-		SellerioKit.Delay(this , 1 , delegate {
+		this.Delay(1 , delegate {
 			CoundDown._instance.Show(player);
 		});
 	}
