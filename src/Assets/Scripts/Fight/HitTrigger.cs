@@ -34,7 +34,7 @@ public class HitTrigger : MonoBehaviour {
 				bool canfusheng ;
 				if(other.tag =="Player" && EnemyAnim.cantrigger)
 				{
-					canfusheng =enemystate.stamina >= 2 ?  true : false;
+					canfusheng =enemystate.stamina >= 2;
 					playeranim.BeHit(enemyanim.hittype,canfusheng);
 					EnemyAnim.cantrigger = false;
 				}
@@ -44,7 +44,7 @@ public class HitTrigger : MonoBehaviour {
 		case TriggerType.Player:
 			if(other.tag == "Enemy" && playeranimevent.cantrigger && PlayerMove.distance < 7.5f)
 			{
-				canfusheng =playerstate.stamina >= 2 ?  true : false;
+				canfusheng =playerstate.stamina >= 2;
 				enemyanim.BeHit(playeranimevent.hittype,canfusheng);
 				playeranimevent.cantrigger = false;
 			}
