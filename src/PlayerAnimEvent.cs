@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 public class PlayerAnimEvent : MonoBehaviour
 {
@@ -80,7 +78,7 @@ public class PlayerAnimEvent : MonoBehaviour
         {
             probability = 50;
         }
-        playerstate.baoji = Random.Range(1, 100) > probability ? true : false;
+        playerstate.baoji = Random.Range(1, 100) > probability;
         if (playerstate.ragestate)
         {
             playerstate.baoji = true;
@@ -163,11 +161,10 @@ public class PlayerAnimEvent : MonoBehaviour
     {
         FightSceneController._instance.PlayerBeKnockedDown(true);
         Time.timeScale = 0.3f;
-        Action action = (() =>
+        this.Delay(0.2f, () =>
         {
             Time.timeScale = 1.0f;
         });
-        this.Delay(0.2f, action);
     }
 
     public void ReStandEvent()
