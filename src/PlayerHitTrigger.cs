@@ -16,7 +16,7 @@ public enum HitType
 public class PlayerHitTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     PlayerState playerstate;
-    PlayerAnimEvent playeranim;
+    PlayerAnimEvent playeranimevent;
 
     Vector2 downpos;
     Vector2 uppos;
@@ -35,7 +35,7 @@ public class PlayerHitTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     {
         playerstate = FightSceneScriptManager._instance.playerstate;
         enemyai = FightSceneScriptManager._instance.enemyai;
-        playeranim = FightSceneScriptManager._instance.playeranimevent;
+        playeranimevent = FightSceneScriptManager._instance.playeranimevent;
         anim = FightSceneScriptManager._instance.playeranim.anim;
     }
 
@@ -60,7 +60,7 @@ public class PlayerHitTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHa
             return;
         }
         IfBestAttack();
-        if (Time.timeScale != 1 && playeranim.sway)
+        if (Time.timeScale != 1 && playeranimevent.sway)
         {
             fanji = true;
             FightSceneController._instance.playercounterattackcounts++;
@@ -68,7 +68,7 @@ public class PlayerHitTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHa
             besttime = true;
         }
 
-        playeranim.sway = false;
+        playeranimevent.sway = false;
         uppos = Input.mousePosition;
 
         downpos = ToolKits.ScreenPosToUIPos(downpos);
