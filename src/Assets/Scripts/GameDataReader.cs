@@ -223,7 +223,7 @@ public class GameDataReader : MonoBehaviour {
             }
             else
             {
-                bool showturials = (PlayerPrefs.GetInt("showturials") == 0 ? false : true);
+                bool showturials = PlayerPrefs.GetInt("showturials") != 0;
                 if (!showturials)
                 {
                     showturials = true;
@@ -387,8 +387,8 @@ public class GameDataReader : MonoBehaviour {
                 int id = int.Parse(xeitem.GetAttribute("id"));
                 RoleItemClass roleitemclass = new RoleItemClass();
                 roleitemclass.item = itemdict[id];
-                roleitemclass.buyed = (xeitem.GetAttribute("buyed").Equals("true") ? true : false);
-                roleitemclass.equiped = (xeitem.GetAttribute("equiped").Equals("true") ? true : false);
+                roleitemclass.buyed = xeitem.GetAttribute("buyed").Equals("true");
+                roleitemclass.equiped = xeitem.GetAttribute("equiped").Equals("true");
                 switch (roleitemclass.item.type)
                 {
                     case ItemType.Glove:
@@ -422,13 +422,13 @@ public class GameDataReader : MonoBehaviour {
                     a.econtent = xe.GetAttribute("econtent");
                     a.count = int.Parse(xe.GetAttribute("count"));
                     a.completecount = int.Parse(xe.GetAttribute("completecount"));
-                    a.completed = (xe.GetAttribute("completed").Equals("true") ? true : false);
-                    a.gotreward = (xe.GetAttribute("gotreward").Equals("true") ? true : false);
+                    a.completed = xe.GetAttribute("completed").Equals("true");
+                    a.gotreward = xe.GetAttribute("gotreward").Equals("true");
                     a.rewardgold = int.Parse(xe.GetAttribute("rewardgold"));
                     string itemid = xe.GetAttribute("rewarditemid");
                     if (!itemid.Equals("0"))
                     {
-                        string[] splitter = itemid.Split(new char[] { ',' });
+                        string[] splitter = itemid.Split(',');
                         foreach (string str in splitter)
                         {
                             a.rewarditemid_list.Add(int.Parse(str));
@@ -721,7 +721,7 @@ public class GameDataReader : MonoBehaviour {
                 match.date = xe.GetAttribute("date");
                 match.enemyname = xe.GetAttribute("enemyname");
                 match.level = xe.GetAttribute("level");
-                match.win = (xe.GetAttribute("win").Equals("true") ? true : false);
+                match.win = xe.GetAttribute("win").Equals("true");
                 CareerClass.Instance.matchlist.Add(match);
             }
         }
