@@ -502,18 +502,18 @@ public class GameDataReader : MonoBehaviour {
 
                     XmlNode xmlnodeitem = xmlElement.SelectSingleNode("Items");
                     xmlnodeitem.RemoveAll();
-                    List<RoleItemClass> tarivanlist = new List<RoleItemClass>();
-                    tarivanlist.AddRange(roleclass.hairlist);
-                    tarivanlist.AddRange(roleclass.tattoolist);
-                    tarivanlist.AddRange(roleclass.glovelist);
-                    tarivanlist.AddRange(roleclass.shortslist);
-                    tarivanlist.AddRange(roleclass.shoelist);
-                    for (int k = 0; k < tarivanlist.Count; k++)
+                    List<RoleItemClass> roleitemlist = new List<RoleItemClass>();
+                    roleitemlist.AddRange(roleclass.hairlist);
+                    roleitemlist.AddRange(roleclass.tattoolist);
+                    roleitemlist.AddRange(roleclass.glovelist);
+                    roleitemlist.AddRange(roleclass.shortslist);
+                    roleitemlist.AddRange(roleclass.shoelist);
+                    for (int k = 0; k < roleitemlist.Count; k++)
                     {
                         XmlElement xeitem = xml.CreateElement("Item");
-                        xeitem.SetAttribute("id", tarivanlist[k].item.id.ToString());
-                        xeitem.SetAttribute("buyed", tarivanlist[k].buyed ? "true" : "false");
-                        xeitem.SetAttribute("equiped", tarivanlist[k].equiped ? "true" : "false");
+                        xeitem.SetAttribute("id", roleitemlist[k].item.id.ToString());
+                        xeitem.SetAttribute("buyed", roleitemlist[k].buyed ? "true" : "false");
+                        xeitem.SetAttribute("equiped", roleitemlist[k].equiped ? "true" : "false");
                         xmlnodeitem.AppendChild(xeitem);
                     }
 
