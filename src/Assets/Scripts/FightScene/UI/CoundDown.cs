@@ -58,7 +58,7 @@ public class CoundDown : MonoBehaviour
                 }
                 else if (restandtime != 20)
                 {
-                    SellerioKit.Delay<CoundDown>(this, 8, () =>
+                    this.Delay(8, () =>
                     {
                         PlayerInfo.playerinfo.GetAchivementProgress(1010, 1);
                     });
