@@ -101,14 +101,14 @@ public class GameDataReader : MonoBehaviour {
     public void ReLoadAchievement()
     {
         XmlDocument xml = new XmlDocument();
-        XmlNodeList rolenodelist = SellerioKit.GetXmlNodeList(xml, RoleInfoXmlText.text, "Roles", SellerioKit.XmlPathType.Content);
+        XmlNodeList rolenodelist = xml.GetXmlNodeList(RoleInfoXmlText.text, "Roles", SellerioKit.XmlPathType.Content);
         XmlNodeList achievementnodelist = rolenodelist[0].SelectSingleNode("Achievements").ChildNodes;
         for (int j = 0; j < achievementnodelist.Count; j++)
         {
             foreach (AchievementClass a in roledict[1001].achievementlist)
             {
                 XmlElement xmlElement = achievementnodelist[j] as XmlElement;
-                if (a.id == SellerioKit.GetAttribute<int>(xmlElement, "id"))
+                if (a.id == xmlElement.GetAttribute<int>("id"))
                 {
                     a.ename = xmlElement.GetAttribute("ename");
                 }
