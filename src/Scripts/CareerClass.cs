@@ -134,7 +134,7 @@ public class CareerClass
         }
         RoleInfoClass enemy = enemys[Random.Range(0, enemys.Count)];
         nextenemyid = enemy.id;
-        newslist.Add(CreateNews("下一场比赛的对手是" + enemy.name + "！", "Your next opponent is " + enemy.name + "!"));
+        newslist.Add(MakeNews("下一场比赛的对手是" + enemy.name + "！", "Your next opponent is " + enemy.name + "!"));
     }
 
     public NewsClass Createnews()
@@ -149,13 +149,13 @@ public class CareerClass
         }
         string name = roles[Random.Range(0, roles.Count)].name;
         int i = Random.Range(0, flavournews.Length);
-        return CreateNews(string.Format(flavournews[i], name), string.Format(eflavournews[i], name));
+        return MakeNews(string.Format(flavournews[i], name), string.Format(eflavournews[i], name));
     }
 
     public NewsClass GetAdsNews()
     {
         string name = PlayerInfo.playerinfo.name;
-        return CreateNews(name + "接受了一家公司的代言邀请。", name + " signed an endorsement deal with a company.");
+        return MakeNews(name + "接受了一家公司的代言邀请。", name + " signed an endorsement deal with a company.");
     }
 
     public NewsClass GetFightNews(RoleInfoClass enemy, bool win)
@@ -163,12 +163,12 @@ public class CareerClass
         string name = PlayerInfo.playerinfo.name;
         if (win)
         {
-            return CreateNews(name + "击败了" + enemy.name + "！", name + " defeated " + enemy.name + "!");
+            return MakeNews(name + "击败了" + enemy.name + "！", name + " defeated " + enemy.name + "!");
         }
-        return CreateNews(name + "输给了" + enemy.name + "。", name + " lost to " + enemy.name + ".");
+        return MakeNews(name + "输给了" + enemy.name + "。", name + " lost to " + enemy.name + ".");
     }
 
-    private NewsClass CreateNews(string content, string econtent)
+    private NewsClass MakeNews(string content, string econtent)
     {
         NewsClass news = new NewsClass();
         news.date = date;
