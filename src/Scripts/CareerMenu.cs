@@ -130,7 +130,7 @@ public class CareerMenu: MonoBehaviour
 	private void Awake()
 	{
 		nowmenu = CareerMenuEnum.NewsMenu;
-		UIUdapt();
+		UIAdapt();
 	}
 
 	private void OnEnable()
@@ -842,7 +842,7 @@ public class CareerMenu: MonoBehaviour
 
 	}
 	//生涯菜单适配
-	public void UIUdapt()
+	public void UIAdapt()
 	{
 		if (SellerioKit.Ratio>=2)
 		{

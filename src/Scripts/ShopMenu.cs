@@ -28,7 +28,7 @@ public class ShopMenu : MonoBehaviour
     {
         images = GetComponentsInChildren<Image>();
         texts = GetComponentsInChildren<Text>();
-        UIUdapt();
+        UIAdapt();
     }
     void Update()
     {
@@ -150,7 +150,7 @@ public class ShopMenu : MonoBehaviour
         UpdateRoleTexture._instance.UpdatePlayerMaterial();
     }
 
-    public void UIUdapt()
+    public void UIAdapt()
     {
 
         if (SellerioKit.Ratio >= 2f)

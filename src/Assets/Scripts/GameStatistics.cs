@@ -37,7 +37,7 @@ public class GameStatistics : MonoBehaviour {
 
     void Awake()
     {
-        UIUdapt();
+        UIAdapt();
 
         if (!SellerioKit.IFEnglish)
         {
@@ -406,7 +406,7 @@ public class GameStatistics : MonoBehaviour {
             }
     }
 
-    public void UIUdapt()
+    public void UIAdapt()
     {
 
 

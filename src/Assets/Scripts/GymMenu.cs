@@ -50,7 +50,7 @@ public class GymMenu : MonoBehaviour
         images = this.GetComponentsInChildren<Image>();
         texts = this.GetComponentsInChildren<Text>();
         selectState = GymMenuSelectState.Strength;
-        UIUdapt();
+        UIAdapt();
     }
 
     private void Start()
@@ -317,7 +317,7 @@ public class GymMenu : MonoBehaviour
         }
     }
 
-    public void UIUdapt()
+    public void UIAdapt()
     {
         float ratio = SellerioKit.Ratio;
         if (ratio >= 2.0f)

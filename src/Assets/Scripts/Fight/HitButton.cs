@@ -18,7 +18,7 @@ public class HitButton : MonoBehaviour , IPointerDownHandler, IPointerUpHandler 
 		playermove = FightSceneScriptManager._instance.playermove;
 
 		if(animindex == 1 || animindex == 0)
-			UIUdapt();
+			UIAdapt();
 	}
 
 	//躲闪和防御的按钮按下时的处理函数
@@ -83,7 +83,7 @@ public class HitButton : MonoBehaviour , IPointerDownHandler, IPointerUpHandler 
 	}
 
 	//对按钮的位置进行微调
-	public void UIUdapt(){
+	public void UIAdapt(){
 		if(SellerioKit.Ratio >= 2f)
 		{
 			RectTransform rt = GetComponent<RectTransform>();
