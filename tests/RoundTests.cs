@@ -202,7 +202,7 @@ public class RoundTests : IDisposable
         Game.Until(() => Fc.ko, 14);
         Assert.Equal(Vector3.zero, M.playVedioForRePlay.transform.localScale);
         ToMainScene();
-        Assert.Equal((false, 1, 1, 1, 2), (R.win, R.lost, R.lostbyko, R.knockdown, R.knockedow));
+        Assert.Equal((false, 1, 1, 1, 2), (R.win, R.lost, R.lostbyko, R.knockdown, R.knockeddown));
         Assert.InRange(R.rewardgold, 0, 10);
         Assert.Equal((1000 + R.rewardgold, 1, 1, 1), (P.gold, P.lostcount, P.beknockdownlosecount, P.knockdowncount));
     }

@@ -350,7 +350,7 @@ public class CareerMenu: MonoBehaviour
 				//击倒自己次数
 				career.LostByKO+=GameResult.result.lostbyko;
 				//被击倒次数
-				career.knockeddown+=GameResult.result.knockedow;
+				career.knockeddown+=GameResult.result.knockeddown;
 				//击倒对方次数
 				career.KnockDown+=GameResult.result.knockdown;
 				//命中后击倒对方次数

@@ -34,7 +34,7 @@ public class GameResult
 	public int knockdown;
 
 	
-	public int knockedow;
+	public int knockeddown;
 
 	
 	public int damage;

@@ -395,7 +395,7 @@ public class FightSceneController : MonoBehaviour {
 		playerbeknocked = player;
 
 		if(playerbeknocked){
-			GameResult.result.knockedow ++; 
+			GameResult.result.knockeddown ++; 
 			CameraController._instance.lookatplayer = true;
 		}else
 		{
