@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -371,7 +370,7 @@ public class CareerMenu: MonoBehaviour
 				career.matchlist.Add(match);
 				career.days = 0;
 				//训练天数直接12到20天随机
-				career.finishday = UnityEngine.Random.Range(12, 21);
+				career.finishday = Random.Range(12, 21);
 				career.newslist.Add(career.GetFightNews(GameResult.result.enemy,match.win));
 				//比赛前的生涯等级
 				CareerLevel earlylevel = career.level;
@@ -509,9 +508,9 @@ public class CareerMenu: MonoBehaviour
 	public void RandomCreateNews()
 	{
 		//金币从50到300随机
-		rewardgold = UnityEngine.Random.Range(50, 300);
+		rewardgold = Random.Range(50, 300);
 		//进度减少值在1、2之间
-		subprogress = UnityEngine.Random.Range(1, 3);
+		subprogress = Random.Range(1, 3);
 		//显示广告
 		ShowAskAds();
 	}
@@ -583,7 +582,7 @@ public class CareerMenu: MonoBehaviour
 			//下一个天数为下一天的天数
 			day2.text = (career.day + 1).ToString();
 			career.days++;
-			if (career.days%20==0&&UnityEngine.Random.Range(1,3)==1)
+			if (career.days%20==0&&Random.Range(1,3)==1)
 			{
 				if (career.level>=CareerLevel.Star||career.progress>=20)
 				{
@@ -592,7 +591,7 @@ public class CareerMenu: MonoBehaviour
 					return;
 				}
 			}
-			if (UnityEngine.Random.Range(1, 6) == 1)
+			if (Random.Range(1, 6) == 1)
 			{
 				career.newslist.Add(career.Createnews());
 				ShowNewsMenu();

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -11,13 +10,13 @@ public class GlitterController : MonoBehaviour
     public List<Image> glitterlist;
     void Start ()
     {
-        StartCoroutine(StartAGlitter(UnityEngine.Random.Range(6,15)));
+        StartCoroutine(StartAGlitter(Random.Range(6,15)));
     }
     void Update () 
     {
         if(Input.GetMouseButtonDown(2))
         {
-            StartCoroutine(StartAGlitter(UnityEngine.Random.Range(6,15)));
+            StartCoroutine(StartAGlitter(Random.Range(6,15)));
         }
     }
 
@@ -37,8 +36,8 @@ public class GlitterController : MonoBehaviour
     {
         for (int i = 0; i < count; i++) 
         {
-            Glitter(UnityEngine.Random.Range(0,glitterlist.Count));
-            yield return new WaitForSeconds(UnityEngine.Random.Range(0.03f,0.05f));
+            Glitter(Random.Range(0,glitterlist.Count));
+            yield return new WaitForSeconds(Random.Range(0.03f,0.05f));
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -118,7 +117,7 @@ public class QualitySelect:MonoBehaviour
         ChangeToHigh();
 
         Shader shader = Shader.Find("Standard");
-        this.text.text = Convert.ToString(shader.name);
+        this.text.text = shader.name;
         this.ChangeShader(shader, shader);
     }
 
@@ -130,7 +129,7 @@ public class QualitySelect:MonoBehaviour
         Shader shader = Shader.Find("Mobile/Diffuse");
         Shader shader2 = Shader.Find("Mobile/Bumped Diffuse");
 
-        this.text.text = Convert.ToString(shader.name) + " " + Convert.ToString(shader2.name);
+        this.text.text = shader.name + " " + shader2.name;
         this.ChangeShader(shader, shader2);
     }
 
