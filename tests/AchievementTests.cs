@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 9: achievement progress, the unlocked toast, the list and its rewards, through the host's MainScene.
+// Achievement progress, the unlocked toast, the list and its rewards, through the host's MainScene.
 public class AchievementTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 13: career mode through the host's MainScene: start, days, offers, the career fight and its result, the tabs.
+// Career mode through the host's MainScene: start, days, offers, the career fight and its result, the tabs.
 public class CareerTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

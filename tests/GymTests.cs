@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the gym's attribute raises, timed training and skills, through the host's MainScene.
+// The gym's attribute raises, timed training and skills, through the host's MainScene.
 public class GymTests
 {
     static GymMenu Gym => MainMenuUIController._instance.gymmenu;

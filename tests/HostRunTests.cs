@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Random = UnityEngine.Random;
 
-// Issue 11: a fight as the host program runs it, the fighters firing their own clip events and fist contacts.
+// A fight as the host program runs it, the fighters firing their own clip events and fist contacts.
 public class HostRunTests : IDisposable
 {
     public void Dispose()

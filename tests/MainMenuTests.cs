@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: character creation, main menu, profile, exit and the +100 gold video, through the host's MainScene.
+// Character creation, main menu, profile, exit and the +100 gold video, through the host's MainScene.
 public class MainMenuTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

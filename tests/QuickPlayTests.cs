@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: quick play through the host's MainScene: arena choice, the fight-ready menu, skill choice, the result.
+// Quick play through the host's MainScene: arena choice, the fight-ready menu, skill choice, the result.
 public class QuickPlayTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

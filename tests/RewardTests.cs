@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Issue 5: the daily sign-in, the time reward (slot machine) and the reward dialog, through the host's MainScene.
+// The daily sign-in, the time reward (slot machine) and the reward dialog, through the host's MainScene.
 public class RewardTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Random = UnityEngine.Random;
 
-// Issue 12: rounds, knockdown and KO, revive by video, statistics, pause, and the GameResult MainScene gets back.
+// Rounds, knockdown and KO, revive by video, statistics, pause, and the GameResult MainScene gets back.
 // Clip events and trigger contacts are fired as in FightTests; a fighter's HP is set low to reach a knockdown in one punch.
 public class RoundTests : IDisposable
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: settings saved and read back, quality changes reloading LoadScene, the pause menu's volumes.
+// Settings saved and read back, quality changes reloading LoadScene, the pause menu's volumes.
 public class SettingsTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the shop, through the host's MainScene: tabs, rows, buying, equipping, previews; saved and read back.
+// The shop, through the host's MainScene: tabs, rows, buying, equipping, previews; saved and read back.
 public class ShopTests
 {
     static MainMenuUIController Hub => MainMenuUIController._instance;

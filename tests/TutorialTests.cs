@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Random = UnityEngine.Random;
 
-// Issue 14: the tutorial in FightScene-001, each step done by the action its prompt asks; the clips' animation events
+// The tutorial in FightScene-001, each step done by the action its prompt asks; the clips' animation events
 // and the fists' contacts are fired as the clips would.
 public class TutorialTests : IDisposable
 {
